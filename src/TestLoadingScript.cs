@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TestLoadingScript : MonoBehaviour {
+
+	void Start ()
+	{
+	
+	}
+}
