@@ -7,6 +7,15 @@ using UnityEngine;
 /// </summary>
 public class AchievController : MonoBehaviour
 {
+	/// <summary>
+	/// Achievement ids that UpDateAchievData counts. Both count gold spent, which id 4 tallies
+	/// (Room_TouchController adds a flyer's 5 gold to it too).
+	/// </summary>
+	public enum AchievDataType
+	{
+		EnergyUp = 4,
+		PowerUp = 4
+	}
 	
 	public string processTxt = string.Empty;	//完成度
 	public CameraAdjustGUIElementSize _MainAnchievScrollView;

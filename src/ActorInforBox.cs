@@ -60,9 +60,8 @@ public class ActorInforBox : MonoBehaviour {
             if (selfAnimation.isPlaying) { selfAnimation.Stop(); }
             selfAnimation.Play();
         }
-        // The int overload stores the number as text, so it only matches a table row whose
-        // ActorName is that text.
-        _actor = string.Empty + _id;
+        // The int overload looks the hero's name up by its Id column.
+        _actor = GetActorName(_id);
         this.Invoke("UpdateInforBox", _delay);
     }
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// An owned hero.
+/// </summary>
+public class ActorData {
+	public int level;
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// The room's score bar: the round's coins and the owned XChange, magnet and flyer items.
+/// </summary>
+public class ScoreDisplay : MonoBehaviour
+{
+	public NumObjectScript coins;
+	public NumObjectScript xchange;
+	public NumObjectScript magnet;
+	public NumObjectScript flyer;
+	
+	void Start()
+	{
+		UpdateUI();
+	}
+	
+	public void UpdateUI()
+	{
+		PrefData _data = PlayerPref.identity().prefData;
+		coins.setValue(GameData.Coins);
+		xchange.setValue(_data.GetItem(1));
+		magnet.setValue(_data.GetItem(8));
+		flyer.setValue(_data.GetItem(9));
+	}
+}
