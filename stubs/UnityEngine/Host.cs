@@ -13,6 +13,7 @@ namespace UnityEngine {
 		public static List<string> log = new List<string>();	// every Debug.Log line
 		public static List<string> loadedLevels = new List<string>();
 		public static List<GameObject> objects { get { return GameObject.all; } }	// the live scene objects
+		public static Dictionary<string, object> prefs { get { return PlayerPrefs.data; } }	// the saved PlayerPrefs
 
 		internal static void Write(string _line) { log.Add(_line); Console.Out.WriteLine(_line); }
 
@@ -73,24 +74,34 @@ namespace UnityEngine {
 		public static void RegisterScene(string _name, Action _build) { Application.scenes[_name] = _build; }
 		public static void Load(string _name) { Application.Load(_name, false); }
 
-		// The editor's menu: a public method, or a [ContextMenu] item, of a component of that object,
-		// with the argument converted to the parameter's type. False when none fits.
+		// The editor's menu: a public method (static too) or a [ContextMenu] item of a component of that
+		// object, with the argument converted to the first parameter's type and the rest left at their
+		// defaults; a result is logged as "= value". Else the inspector: a public field takes the argument.
+		// False when none fits.
 		public static bool Call(GameObject _g, string _method, string _arg = null) {
 			var _found = new List<(Component, MethodInfo)>();
 			foreach (var _c in _g.comps)
-				foreach (var _m in _c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if ((_m.IsPublic && _m.Name == _method || _m.GetCustomAttribute<ContextMenu>()?.menuItem == _method) && _m.GetParameters().Length == (_arg == null ? 0 : 1))
+				foreach (var _m in _c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if ((_m.IsPublic && _m.Name == _method || _m.GetCustomAttribute<ContextMenu>()?.menuItem == _method) && Array.FindAll(_m.GetParameters(), _p => !_p.IsOptional).Length <= (_arg == null ? 0 : 1) && _m.GetParameters().Length >= (_arg == null ? 0 : 1))
 						_found.Add((_c, _m));
 			_found.Sort((a, b) => (a.Item2.GetParameters().Length > 0 && a.Item2.GetParameters()[0].ParameterType == typeof(string)).CompareTo(b.Item2.GetParameters().Length > 0 && b.Item2.GetParameters()[0].ParameterType == typeof(string)));
 			foreach (var (_c, _m) in _found) {
-				object[] _args = null;
+				object[] _args = Array.ConvertAll(_m.GetParameters(), _p => _p.DefaultValue);
 				if (_arg != null) {
 					Type _t = _m.GetParameters()[0].ParameterType;
-					try { _args = new[] { _t.IsEnum ? Enum.Parse(_t, _arg, true) : Convert.ChangeType(_arg, _t, CultureInfo.InvariantCulture) }; }
+					try { _args[0] = _t.IsEnum ? Enum.Parse(_t, _arg, true) : Convert.ChangeType(_arg, _t, CultureInfo.InvariantCulture); }
 					catch (Exception) { continue; }
 				}
-				try { _m.Invoke(_c, _args); }
+				try { object _r = _m.Invoke(_c, _args); if (_m.ReturnType != typeof(void)) Write("= " + _r); }
 				catch (Exception _e) { Debug.LogError((_e.InnerException ?? _e).ToString()); }
+				return true;
+			}
+			// Else the inspector: a public field of that name takes the argument.
+			foreach (var _c in _g.comps) {
+				FieldInfo _f = _c.GetType().GetField(_method);
+				if (_f == null || _arg == null) continue;
+				try { _f.SetValue(_c, _f.FieldType.IsEnum ? Enum.Parse(_f.FieldType, _arg, true) : Convert.ChangeType(_arg, _f.FieldType, CultureInfo.InvariantCulture)); }
+				catch (Exception) { continue; }
 				return true;
 			}
 			return false;
