@@ -14,8 +14,7 @@ public static partial class Scenes
 		{
 			Host.Register("Gift/" + _type, Blank("Gift_" + _type));
 		}
-		Transform _ui = Go("MainUI").transform;
-		_ui.localScale = new Vector3(1 / 640f, 1 / 960f, 1);
+		Transform _ui = Root("MainUI");
 
 		ActorInforBox _info = MainAt<ActorInforBox>("ActorInforBox", _ui, 280, 200);
 		Transform _box = _info.transform;
@@ -105,18 +104,9 @@ public static partial class Scenes
 	// The shop view; payment answers are sent to "ScrollCamera" by name.
 	static ShopScrollView MainShop()
 	{
-		ShopScrollView _shop = Add<ShopScrollView>("ScrollCamera");
+		ShopScrollView _shop = GuiView<ShopScrollView>("ScrollCamera", "ShopLayer", 180);
 		_shop.achievController = _shop.gameObject.AddComponent<AchievController>();
-		_shop.Layer = Layer("ShopLayer");
 		_shop.textFieldLayer = Picture("GiftCodeLayer", _shop.Layer.parent, 320, 600, 300, 100).transform;
-		_shop.SelfGUISkin = Skin(2);
-		string[] _names = Enum.GetNames(typeof(CameraAdjustGUIElementSize.TextureIndex));
-		_shop.textures = new Texture2D[_names.Length];
-		for (int i = 0; i < _names.Length; i++)
-		{
-			_shop.textures[i] = Blank(_names[i]);
-		}
-		_shop.boxTexture = Blank("shop_box", 600, 180);
 		_shop.num = Blanks("num", 11);
 		_shop.num2 = Blanks("num2_", 11);
 		_shop.powerTexture1 = Blanks("power1_", 3);

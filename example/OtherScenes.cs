@@ -1,6 +1,5 @@
 // The achievements, loading, end-of-round and hero set-up scenes, and the cameras and GUI root
 // with the screen-fitting scripts that every scene holds.
-using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -16,6 +15,7 @@ public static partial class Scenes
 		Picture("Icon", _icon.transform, 0.92f, 0.88f, 0.08f, 0.12f);
 		_icon.badge = Picture("Badge", _icon.transform, 0.95f, 0.93f, 0.03f, 0.045f);
 		AnchievScrollView _view = GuiView<AnchievScrollView>("AchievView", "AchievLayer", 180);
+		_view.show = true;
 		_view.achievController = _controller;
 		_view.achievIcon = _icon;
 		_view.finishNum = Number("FinishNum", null, 0.8f, 0.97f, 0.08f, 0.05f);
@@ -59,6 +59,7 @@ public static partial class Scenes
 		_player.missionController = _player.gameObject.AddComponent<MissionController>();
 		_player.missionController.finished = new bool[] { true, false, true };
 		EndGameScrollView _quests = GuiView<EndGameScrollView>("QuestView", "QuestLayer", 100);
+		_quests.show = true;
 		_quests.Layer.localPosition = new Vector3(320, 780, 0);
 		_quests.Layer.localScale = new Vector3(640, 360, 1);
 		_quests.pageIndex = EndGameScrollView.PageIndex.Quation;
@@ -66,6 +67,7 @@ public static partial class Scenes
 		_quests.queation = Blanks("Question", 3);
 		_quests.num = Blanks("num", 11);
 		EndGameScrollView _upgrades = GuiView<EndGameScrollView>("UpgradeView", "UpgradeLayer", 160);
+		_upgrades.show = true;
 		_upgrades.Layer.localPosition = new Vector3(320, 300, 0);
 		_upgrades.Layer.localScale = new Vector3(640, 600, 1);
 		_upgrades.pageIndex = EndGameScrollView.PageIndex.UpGrade;
@@ -77,7 +79,6 @@ public static partial class Scenes
 		ShopScrollView _shop = GuiView<ShopScrollView>("ScrollCamera", "ShopLayer", 160);
 		_shop.Layer.localPosition = _quests.Layer.localPosition;
 		_shop.Layer.localScale = _quests.Layer.localScale;
-		_shop.show = false;
 		_shop.num = Blanks("num", 11);
 		_shop.powerTexture1 = Blanks("Power", 3);
 		_shop.powerTexture2 = Blanks("PowerName", 3);
@@ -135,18 +136,5 @@ public static partial class Scenes
 		_tips.transform.localScale = new Vector3(600, 40, 1);
 		_tips.gameObject.AddComponent<adjustGUIFontSize>();
 		return _camera;
-	}
-
-	// A scroll view shown over a full-screen layer, with its skin, the shared textures (named as
-	// CameraAdjustGUIElementSize.TextureIndex) and a row box of that height.
-	static T GuiView<T>(string _name, string _layer, int _boxHeight) where T : CameraAdjustGUIElementSize
-	{
-		T _view = Add<T>(_name);
-		_view.Layer = Layer(_layer);
-		_view.SelfGUISkin = Skin(2);
-		_view.textures = Array.ConvertAll(Enum.GetNames(typeof(CameraAdjustGUIElementSize.TextureIndex)), _n => Blank(_n));
-		_view.boxTexture = Blank(_name + "Box", 600, _boxHeight);
-		_view.show = true;
-		return _view;
 	}
 }

@@ -55,12 +55,12 @@ public static partial class Scenes
 		// The touch controller; its Start places Change, Magnet and Side in "Buttons" (640x960 units).
 		Room_TouchController _room = Go("1TouchController").AddComponent<Room_TouchController>();
 		_room.yellowBar = _yellow;
-		_room.btnTransform = RoomRoot("Buttons");
+		_room.btnTransform = Root("Buttons");
 		_room.btnChange = Button("Change", _room.btnTransform, 0, 0, 100, 100);
 		_room.btnMagnet = Button("MagnetButton", _room.btnTransform, 0, 0, 100, 100);
 		_room.btnMagnet.gameObject.AddComponent<Animation>().clip = new AnimationClip("Shake", 0.5f);
 		_room.btnPoint = Button("Side", _room.btnTransform, 0, 0, 100, 100);
-		Transform _hud = RoomRoot("Hud");
+		Transform _hud = Root("Hud");
 		_room.btnPause = Button("Pause", _hud, 580, 900, 80, 80);
 		_room.btnPause.textures = new Texture[] { _room.btnPause.guiTexture.texture, Blank("Resume") };
 		_room.btnFlyer = Button("FlyerButton", _hud, 250, 100, 100, 100);
@@ -75,7 +75,7 @@ public static partial class Scenes
 		// Note pickup: the note flies from the player's screen position to the bar, the score note rises.
 		Effect2DController _effect = _actor.effect2D = Go("Effect2D").AddComponent<Effect2DController>();
 		_effect._camera = _camera;
-		_effect.effectLayer = RoomRoot("Effects");
+		_effect.effectLayer = Root("Effects");
 		_effect.playerPosition = _player.transform;
 		_effect.barPosition = _bar.transform;
 		_effect.soundNote = RoomNote("SoundNote");
@@ -83,14 +83,14 @@ public static partial class Scenes
 
 		// Tutorial arrows (640x960 units): [0] the horizontal one, [1] the vertical one, mirrored
 		// (scale -1) until a step turns them.
-		ArrowScript _arrow = _actor.arrow = RoomRoot("Arrow").gameObject.AddComponent<ArrowScript>();
+		ArrowScript _arrow = _actor.arrow = Root("Arrow").gameObject.AddComponent<ArrowScript>();
 		_arrow.transform.localPosition = new Vector3(0.5f, 0.5f, 0);
 		RoomClips(_arrow.gameObject, "Up", "Down", "Left", "Right");
 		_arrow.textures = new GUITexture[] { Picture("ArrowH", _arrow.transform, 0, 0, -372, 213), Picture("ArrowV", _arrow.transform, 0, 0, 213, -372) };
 		_arrow.tutorial = _arrow;
 
 		// Message pop-up (pixel units); its textures are loaded from Resources by these names.
-		HeadIconTeachScript _teach = RoomRoot("HeadIcon").gameObject.AddComponent<HeadIconTeachScript>();
+		HeadIconTeachScript _teach = Root("HeadIcon").gameObject.AddComponent<HeadIconTeachScript>();
 		_teach.selfTransform = _teach.transform;
 		RoomClips(_teach.gameObject, "FadeInWithBottom");
 		_teach.headText = Picture("Head", _teach.transform, -200, 0, 1, 1);
@@ -143,14 +143,6 @@ public static partial class Scenes
 		Add<SendUp>("Sender", Add<SendUp>("Relay").transform);
 		// The accelerometer test is off (its Update logs every frame); `call Test set_enabled true`.
 		Add<TestScript>("Test").enabled = false;
-	}
-
-	// A transform whose children count in 640x960 design units.
-	static Transform RoomRoot(string _name)
-	{
-		Transform _root = Go(_name).transform;
-		_root.localScale = new Vector3(1 / 640f, 1 / 960f, 1);
-		return _root;
 	}
 
 	// A clip looped by LoopAnimation: while it plays, `show` prints the object's position.

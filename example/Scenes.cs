@@ -1,5 +1,6 @@
 // The scenes the example plays, built in code the way the Unity scenes hold them, and the Resources
 // assets they load. Art is blank placeholder textures; clips and sounds have only a name and a length.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -126,16 +127,33 @@ public static partial class Scenes
 		return _text.gameObject.AddComponent<NumObjectScript>();
 	}
 
-	// A root scaled so that its children count in 640x960 design units; a scroll view's Layer is a
-	// full-screen GUITexture under it.
+	// A root whose children count in 640x960 design units.
+	static Transform Root(string _name)
+	{
+		Transform _root = Go(_name).transform;
+		_root.localScale = new Vector3(1 / 640f, 1 / 960f, 1);
+		return _root;
+	}
+
+	// A scroll view's Layer: a full-screen GUITexture under a design-unit root.
 	static Transform Layer(string _name)
 	{
-		Transform _root = Go(_name + "Root").transform;
-		_root.localScale = new Vector3(1 / 640f, 1 / 960f, 1);
-		GUITexture _layer = Add<GUITexture>(_name, _root);
+		GUITexture _layer = Add<GUITexture>(_name, Root(_name + "Root"));
 		_layer.transform.localPosition = new Vector3(320, 480, 0);
 		_layer.transform.localScale = new Vector3(640, 960, 1);
 		return _layer.transform;
+	}
+
+	// A scroll view over a full-screen layer, with its skin, the shared textures (named as
+	// CameraAdjustGUIElementSize.TextureIndex) and a row box of that height.
+	static T GuiView<T>(string _name, string _layer, int _boxHeight) where T : CameraAdjustGUIElementSize
+	{
+		T _view = Add<T>(_name);
+		_view.Layer = Layer(_layer);
+		_view.SelfGUISkin = Skin(2);
+		_view.textures = Array.ConvertAll(Enum.GetNames(typeof(CameraAdjustGUIElementSize.TextureIndex)), _n => Blank(_n));
+		_view.boxTexture = Blank(_name + "Box", 600, _boxHeight);
+		return _view;
 	}
 
 	// A skin with the custom styles a view's OnGUI uses.
