@@ -1,0 +1,155 @@
+using UnityEngine;
+using Xunit;
+
+// The main page's jobs (J1-J6), played in the example's "main" scene. The day-mission box opens at
+// start: its Exit (630 173) closes it.
+public class MainSceneTests
+{
+	[Fact]
+	public void BackKeyOpensTheExitDialogPlayHidesItAndExitQuits()
+	{
+		Play.Scene("main", "click 630 173", "key Escape");
+		ExitGameScript _exit = Play.Find<ExitGameScript>("ExitGame");
+		Assert.True(_exit.child.gameObject.active);
+		Play.Do("click 900 320");
+		Assert.Equal(0, Play.Find<ActorListScript>("ActorList").index);
+		Play.Do("click 630 267", "wait 1");
+		Assert.True(_exit.isShow);
+		Play.Do("wait 0.6");
+		Assert.False(_exit.child.gameObject.active);
+		Play.Do("key Escape", "click 330 267");
+		Assert.True(Host.quit);
+	}
+
+	[Fact]
+	public void CarouselBuildsHeroesOnDemandShowsOffAndSwapsToThePeopleModel()
+	{
+		Play.Scene("main", "click 630 173");
+		ActorListScript _list = Play.Find<ActorListScript>("ActorList");
+		DocBarScript _docs = Play.Find<DocBarScript>("DocBar");
+		Assert.Null(Play.Find("Actor_002_XiongMao_Showoff"));
+		Play.Do("click 900 320", "wait 1");
+		Assert.Equal(1, _list.index);
+		Assert.Equal(-2.5f, _list.transform.position.x);
+		Assert.Equal(_docs.docs[1].localPosition.x, _docs.flag.localPosition.x);
+		Assert.True(_list.btnPrev.gameObject.active);
+		Play.Do("wait 5");
+		ActorAnimationScript _hero = Play.Find<ActorAnimationScript>("Actor_002_XiongMao_Showoff");
+		Assert.True(_hero.IsShowoffing());
+		Play.Do("call ActorList ExChangeActor");
+		Assert.NotNull(Play.Find("Actor_002_XiongMao_People"));
+		Assert.False(_hero.gameObject.active);
+		Play.Do("wait 6.5");
+		Assert.Null(Play.Find("Actor_002_XiongMao_People"));
+		Assert.True(_hero.gameObject.active);
+		Play.Do("click 70 320", "wait 1");
+		Assert.Equal(0, _list.index);
+		Assert.Equal(0f, _list.transform.position.x);
+		Assert.Equal(_docs.docs[0].localPosition.x, _docs.flag.localPosition.x);
+		Assert.False(_list.btnPrev.gameObject.active);
+	}
+
+	// A locked hero offers free play once the player holds tickets (item 10); SetInfor 4 is KaiTe's id.
+	[Fact]
+	public void InfoBoxShowsOwnedAndLockedHeroesWithStarsPriceSkillAndFreePlay()
+	{
+		Play.Scene("main", "click 630 173");
+		ActorInforBox _info = Play.Find<ActorInforBox>("ActorInforBox");
+		Assert.Equal("star_full", _info.starTexture[0].texture.name);
+		Assert.Equal("star_empty", _info.starTexture[1].texture.name);
+		Assert.Equal("icon_coin", _info.textureOfBtnBuy.texture.name);
+		Assert.Equal(5000, _info.numOfBtnBuy.value);
+		Assert.False(_info.lockIcon.gameObject.active);
+		Play.Do("click 900 320", "wait 1");
+		Assert.Equal("Actor_002_XiongMao", _info._texture.texture.name);
+		Assert.Equal("star_full", _info.starTexture[2].texture.name);
+		Assert.Equal("star_empty", _info.starTexture[3].texture.name);
+		Assert.Equal("icon_dollar", _info.textureOfBtnBuy.texture.name);
+		Assert.Equal(12, _info.numOfBtnBuy.value);
+		Assert.Equal("\n免费复活1次", _info._levelText.text);
+		Assert.True(_info.lockIcon.gameObject.active);
+		Assert.False(_info.freePlayBox.gameObject.active);
+		Play.data.AddItem(10, 2);
+		Play.Do("call ActorInforBox SetInfor 4", "wait 0.1");
+		Assert.Equal("Actor_004_KaiTe", _info._texture.texture.name);
+		Assert.Equal("\n免费变身1次", _info._levelText.text);
+		Assert.True(_info.freePlayBox.gameObject.active);
+		Assert.Equal(2, _info.freePlay.count);
+	}
+
+	[Fact]
+	public void CoinBarShowsCoinsGoldAndCappedBestAndHidesTheBest()
+	{
+		Play.Scene("main", "click 630 173", "call ScrollCamera Complete 13097798");
+		Play.data.gold = 7;
+		Play.data.best = 1234567;
+		Play.Do("wait 0.1");
+		CoinGoldBar _bar = Play.Find<CoinGoldBar>("CoinGoldBar");
+		Assert.Equal("1000", _bar.coin.guiText.text);
+		Assert.Equal("7", _bar.gold.guiText.text);
+		Assert.Equal("999999", _bar.score.guiText.text);
+		Play.data.best = 5;
+		Play.Do("call CoinGoldBar Hide", "wait 0.1");
+		Assert.False(_bar.bestScorebar.gameObject.active);
+		Assert.False(_bar.score.gameObject.active);
+		Play.Do("call CoinGoldBar Show", "wait 0.1");
+		Assert.True(_bar.score.gameObject.active);
+		Assert.Equal("5", _bar.score.guiText.text);
+	}
+
+	// The example's gift list gives (day - 1) % 3 + 1 free-play tickets (item 10).
+	[Fact]
+	public void DayMissionBoxOpensWithTodaysGiftAndQuestionAndTheDrawGrantsAndSaves()
+	{
+		Play.Scene("main");
+		DayMissionBox _day = Play.Find<DayMissionBox>("DayMission");
+		int _count = (System.DateTime.Now.Day - 1) % 3 + 1;
+		Assert.True(_day.child.gameObject.active);
+		Assert.Equal(DayGiftBox.GiftType.FreePlay, _day._dayGiftBox.giftType);
+		Assert.Equal(_count, _day._dayGiftBox.count);
+		int _question = Play.data.GetMissionId(0);
+		Assert.Equal("question" + _question, Play.Find<GUITexture>("Question").texture.name);
+		Assert.Equal(0, Play.data.GetItem(10));
+		Play.Do("call DayMission PlayDropAnimation", "wait 2");
+		Assert.True(_day.show);
+		Assert.Contains(_day.boxs, _b => _b.color.a == 0.5f);
+		Assert.Equal(0, Play.data.GetItem(10));
+		Play.Do("wait 1.5");
+		Assert.False(_day.show);
+		Assert.Equal(_count, Play.data.GetItem(10));
+		Assert.Equal("10:" + _count + ";", Host.prefs["Items"]);
+		Assert.Equal("0:" + _question + ",0,1;", Host.prefs["Missions"]);
+	}
+
+	// Clicks hit each page's first buy button; codes 14510632... pay 1 gold each.
+	[Fact]
+	public void ShopPagesBuySpendAndSaveOrOpenTheGoldShopAndGiftCodesPayOnce()
+	{
+		Play.Scene("main", "click 630 173", "call Main ShowShopBoxWith Coin");
+		ShopScrollView _shop = Play.Find<ShopScrollView>("ScrollCamera");
+		Assert.True(Play.Drawn("power1_2"));
+		Play.Do("click 693 552", "wait 0.02");
+		Assert.Equal(ShopScrollView.PageIndex.Gold, _shop.pageIndex);
+		Assert.True(Play.Drawn("gold3_4"));
+		Play.Do("click 693 552");
+		Assert.True(Play.Logged("Payment order 004"));
+		Assert.Equal(0, Play.data.gold);
+		Play.Do("call ScrollCamera pageIndex Gift", "type 13097798");
+		Assert.Equal("13097798", _shop.stringToEdit);
+		Play.Do("call ScrollCamera Complete 13097798", "call ScrollCamera Complete 13097798", "call ScrollCamera Complete 12345678");
+		Assert.Equal(1000, Host.prefs["Coins"]);
+		Assert.Equal("13097798:1;", Host.prefs["Codes"]);
+		Assert.Equal(new[] { "兑换码已使用", "兑换码错误" }, Host.objects.FindAll(_o => _o.name == "PopupMessage(Clone)").ConvertAll(_o => _o.GetComponent<GUIText>().text));
+		Play.Do("call ScrollCamera pageIndex UpGrade", "click 693 565", "wait 0.02");
+		Assert.True(Play.Drawn("skill1_4"));
+		Assert.Equal(500, Host.prefs["Coins"]);
+		Assert.Equal("0:1,1;", Host.prefs["Skills"]);
+		Play.Do("call ScrollCamera Complete 14510632", "call ScrollCamera Complete 17862650", "call ScrollCamera Complete 10068708", "call ScrollCamera Complete 17102645", "call ScrollCamera Complete 14434454");
+		Play.Do("call ScrollCamera pageIndex Item", "click 693 416", "wait 0.02");
+		Assert.True(Play.Drawn("item1_4"));
+		Assert.Equal(0, Host.prefs["Gold"]);
+		Assert.Equal("4:1;", Host.prefs["Items"]);
+		Play.Do("click 693 416", "wait 0.02");
+		Assert.Equal(ShopScrollView.PageIndex.Gold, _shop.pageIndex);
+	}
+}
