@@ -37,6 +37,7 @@ public static partial class Scenes
 		_info.btnBuy = _info.textureOfBtnBuy.gameObject;
 		_info.btnBuy.AddComponent<GUIText>();
 		_info.numOfBtnBuy = _info.btnBuy.AddComponent<NumObjectScript>();
+		_info.btnBuy.AddComponent<GuiButton>();
 		_info.lockBtn = Button("Lock", _box, 0, 0, 60, 60);
 		_info.lockIcon = _info.lockBtn.transform;
 		_info.freePlay = MainGift("FreePlay", _box, 180, 40);
@@ -47,6 +48,8 @@ public static partial class Scenes
 		_bar.gold = Number("Gold", _bar.transform, -60, 0, 200, 40);
 		_bar.bestScorebar = Picture("BestBar", _bar.transform, 180, 0, 200, 40).transform;
 		_bar.score = Number("Best", _bar.transform, 180, 0, 200, 40);
+		_bar.addCoin = Button("AddCoin", _bar.transform, -100, 0, 40, 40);
+		_bar.addGold = Button("AddGold", _bar.transform, 60, 0, 40, 40);
 
 		// Dot 0 is the template; the script clones the others 60 apart.
 		DocBarScript _docs = MainAt<DocBarScript>("DocBar", _ui, 320, 480);
@@ -99,6 +102,9 @@ public static partial class Scenes
 		_main.exitGameBox = _exit;
 		_main.dayMissionBox = _day;
 		_main.shopView = MainShop();
+		_main.coinGoldBar = _bar;
+		_main.btnPlay = Button("Play", _ui, 320, 60, 200, 80);
+		_main.NextPage = "load";
 	}
 
 	// The shop view; payment answers are sent to "ScrollCamera" by name.

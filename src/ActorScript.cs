@@ -59,12 +59,15 @@ public class ActorScript : MonoBehaviour
 	
 	void Update()
 	{
-		// The room's buttons show once the run starts (the controller hides them in its Start).
+		// The room's buttons show once the run starts (the controller hides them in its Start), and
+		// the loading page that added the room goes.
 		if(!started)
 		{
 			started = true;
 			if(Room_TouchController.identity())
 				Room_TouchController.identity().unLockAllButton();
+			if(LoadPageScript.identity())
+				LoadPageScript.identity().Delete();
 		}
 		if(!move || GameData.Pause || GameData.GameOver)
 			return;

@@ -96,6 +96,12 @@ public class PrefData {
 		actors.TryGetValue(_name, out _actor);
 		return _actor;
 	}
+	/// <summary>
+	/// The hero is owned from now on, at level 1.
+	/// </summary>
+	public void AddActor(string _name) {
+		actors[_name] = new ActorData{level = 1};
+	}
 	public int GetCountOfActor() {
 		return actors.Count;
 	}
@@ -172,7 +178,7 @@ public class PrefData {
 		// The free heroes are owned from the start.
 		for (int i = 0; i < ActorInforBox.ActorValue.GetLength(0); i++) {
 			if (ActorInforBox.ActorValue[i, 2] == "FREE" && GetActor(ActorInforBox.ActorValue[i, 0]) == null) {
-				actors[ActorInforBox.ActorValue[i, 0]] = new ActorData{level = 1};
+				AddActor(ActorInforBox.ActorValue[i, 0]);
 			}
 		}
 	}

@@ -152,4 +152,83 @@ public class MainSceneTests
 		Play.Do("click 693 416", "wait 0.02");
 		Assert.Equal(ShopScrollView.PageIndex.Gold, _shop.pageIndex);
 	}
+
+	// The main page's joins: a drag at (700/300, 320), the bar's AddCoin (330 613) and AddGold
+	// (570 613), the info box's price button (690 86) and lock (864 133), the play button (480 40).
+	[Fact]
+	public void DraggingTheCarouselScrollsItBothWays()
+	{
+		Play.Scene("main", "click 630 173", "drag 700 320 300 320", "wait 1");
+		ActorListScript _list = Play.Find<ActorListScript>("ActorList");
+		Assert.Equal(1, _list.index);
+		Assert.Equal(-2.5f, _list.transform.position.x);
+		Play.Do("drag 300 320 700 320", "wait 1");
+		Assert.Equal(0, _list.index);
+		Assert.Equal(0f, _list.transform.position.x);
+	}
+
+	[Fact]
+	public void BarButtonsOpenTheirShopsAndTheBackKeyClosesTheShop()
+	{
+		Play.Scene("main", "click 630 173", "click 330 613");
+		ShopScrollView _shop = Play.Find<ShopScrollView>("ScrollCamera");
+		ActorListScript _list = Play.Find<ActorListScript>("ActorList");
+		Assert.True(_shop.show);
+		Assert.Equal(ShopScrollView.PageIndex.Power, _shop.pageIndex);
+		Assert.Equal(-20f, _list.transform.position.y);
+		Play.Do("click 900 320", "click 570 613");
+		Assert.Equal(ShopScrollView.PageIndex.Gold, _shop.pageIndex);
+		Assert.Equal(0, _list.index);
+		Play.Do("key Escape");
+		Assert.False(_shop.show);
+		Assert.Equal(0f, _list.transform.position.y);
+		Assert.False(Play.Find<ExitGameScript>("ExitGame").isShow);
+	}
+
+	// RedFrog (level 1) levels up for 5000 coins; level 2 costs 10000. TR_Char001 (id 5) costs 10 gold.
+	[Fact]
+	public void InfoBoxPriceLevelsUpOrBuysTheHeroOrOpensTheShopThatIsShort()
+	{
+		Play.Scene("main", "click 630 173");
+		Play.data.coins = 5000;
+		Play.Do("click 690 86", "wait 0.1");
+		Assert.Equal(2, Play.data.GetActor("Actor_001_RedFrog").level);
+		Assert.Equal(0, Host.prefs["Coins"]);
+		Assert.Equal(10000, Play.Find<ActorInforBox>("ActorInforBox").numOfBtnBuy.value);
+		Play.Do("click 690 86", "wait 0.1");
+		Assert.Equal(2, Play.data.GetActor("Actor_001_RedFrog").level);
+		Assert.Equal(ShopScrollView.PageIndex.Power, Play.Find<ShopScrollView>("ScrollCamera").pageIndex);
+		Play.Do("key Escape", "call ActorInforBox SetInfor 5", "wait 0.1", "click 864 133", "wait 0.1");
+		Assert.Null(Play.data.GetActor("TR_Char001"));
+		Assert.Equal(ShopScrollView.PageIndex.Gold, Play.Find<ShopScrollView>("ScrollCamera").pageIndex);
+		Play.data.gold = 10;
+		Play.Do("key Escape", "call ActorInforBox SetInfor 5", "wait 0.1", "click 864 133", "wait 0.1");
+		Assert.Equal(1, Play.data.GetActor("TR_Char001").level);
+		Assert.Equal(0, Host.prefs["Gold"]);
+		Assert.False(Play.Find<ActorInforBox>("ActorInforBox").lockIcon.gameObject.active);
+	}
+
+	[Fact]
+	public void PlayWithAnOwnedHeroReachesTheRoomAndTheLoadingPageGoes()
+	{
+		Play.Scene("main", "click 630 173", "click 480 40", "wait 1");
+		Assert.Equal("Actor_001_RedFrog", Host.prefs["Actor"]);
+		Assert.NotNull(Play.Find("LoadPage"));
+		Play.Do("wait 2");
+		Assert.NotNull(Play.Find("Player"));
+		Assert.Null(Play.Find("LoadPage"));
+	}
+
+	// A locked hero runs only on a free-play ticket (item 10), which the run spends.
+	[Fact]
+	public void PlayWithALockedHeroNeedsAndSpendsAFreePlayTicket()
+	{
+		Play.Scene("main", "click 630 173", "click 900 320", "wait 1", "click 480 40", "wait 1");
+		Assert.Null(Play.Find("LoadPage"));
+		Play.data.AddItem(10, 1);
+		Play.Do("click 480 40", "wait 1");
+		Assert.Equal("Actor_002_XiongMao", Host.prefs["Actor"]);
+		Assert.Equal("10:0;", Host.prefs["Items"]);
+		Assert.NotNull(Play.Find("LoadPage"));
+	}
 }

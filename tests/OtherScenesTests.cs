@@ -63,8 +63,6 @@ public class OtherScenesTests
 		Assert.Null(Play.Find("RoomCamera"));
 		Play.Do("wait 0.3");
 		Assert.NotNull(Play.Find("RoomCamera"));
-		Assert.NotNull(Play.Find("LoadPage"));
-		Play.Do("call LoadPage Delete");
 		Assert.Null(Play.Find("LoadPage"));
 		Assert.Null(Play.Find("LoadingActor"));
 		Assert.Null(LoadPageScript.identity());
