@@ -90,9 +90,6 @@ public static partial class Scenes
 		_day.finishIcon = Picture("MissionFinished", _dialog, 540, 420, 50, 50);
 		_day.btnGet = Button("BtnGet", _dialog, 220, 260, 120, 60);
 		_day.btnExit = Button("BtnDayExit", _dialog, 420, 260, 120, 60);
-		// "type,count" for days 1-31, '>' apart: free-play tickets (gift type 10), which the locked
-		// heroes' info box offers.
-		_day.monthGiftList = "10,1>10,2>10,3>10,1>10,2>10,3>10,1>10,2>10,3>10,1>10,2>10,3>10,1>10,2>10,3>10,1>10,2>10,3>10,1>10,2>10,3>10,1>10,2>10,3>10,1>10,2>10,3>10,1>10,2>10,3>10,1";
 
 		Main_TouchController _main = Add<Main_TouchController>("Main");
 		_main.actorList = _list;

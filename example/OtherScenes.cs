@@ -16,6 +16,9 @@ public static partial class Scenes
 		_icon.badge = Picture("Badge", _icon.transform, 0.95f, 0.93f, 0.03f, 0.045f);
 		AnchievScrollView _view = GuiView<AnchievScrollView>("AchievView", "AchievLayer", 180);
 		_view.show = true;
+		// Rows 187 apart: the 960-high view shows parts of up to seven at once, so seven are drawn
+		// at first and, one more per row scrolled, the last one is drawn when it comes into view.
+		_view.initDisplay = 7;
 		_view.achievController = _controller;
 		_view.achievIcon = _icon;
 		_view.finishNum = Number("FinishNum", null, 0.8f, 0.97f, 0.08f, 0.05f);

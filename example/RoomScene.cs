@@ -33,7 +33,7 @@ public static partial class Scenes
 			RoomTrigger(_steps[i], _tutorial, 0, 60 * (i + 1) - (i == 4 ? 20 : 0), 9).tag = "Tutorial";
 		}
 
-		// The player, with the camera behind it.
+		// The player, with the camera behind it: it films the run, so it is the one fitted to the screen.
 		GameObject _player = Go("Player");
 		ActorScript _actor = _player.AddComponent<ActorScript>();
 		_actor.character = _player.AddComponent<CharacterController>();
@@ -42,6 +42,7 @@ public static partial class Scenes
 		Camera _camera = Add<Camera>("RoomCamera", _player.transform);
 		_camera.transform.localPosition = new Vector3(0, 3, -6);
 		_camera.transform.localRotation = Quaternion.Euler(20, 0, 0);
+		_camera.gameObject.AddComponent<adjustViewPort2>();
 
 		// Score bar: the round's coins, then the XChange, magnet and flyer items.
 		ScoreDisplay _score = _actor.scoreDisplay = Go("ScoreDisplay").AddComponent<ScoreDisplay>();

@@ -97,27 +97,31 @@ public class MainSceneTests
 		Assert.Equal("5", _bar.score.guiText.text);
 	}
 
-	// The example's gift list gives (day - 1) % 3 + 1 free-play tickets (item 10).
+	// Today's gift is entry day - 1 of the game's own list: "type,count" entries '>' apart.
 	[Fact]
 	public void DayMissionBoxOpensWithTodaysGiftAndQuestionAndTheDrawGrantsAndSaves()
 	{
 		Play.Scene("main");
 		DayMissionBox _day = Play.Find<DayMissionBox>("DayMission");
-		int _count = (System.DateTime.Now.Day - 1) % 3 + 1;
+		string[] _gift = _day.monthGiftList.Split('>')[System.DateTime.Now.Day - 1].Split(',');
+		DayGiftBox.GiftType _type = (DayGiftBox.GiftType)int.Parse(_gift[0]);
+		int _count = int.Parse(_gift[1]);
 		Assert.True(_day.child.gameObject.active);
-		Assert.Equal(DayGiftBox.GiftType.FreePlay, _day._dayGiftBox.giftType);
+		Assert.Equal(_type, _day._dayGiftBox.giftType);
 		Assert.Equal(_count, _day._dayGiftBox.count);
 		int _question = Play.data.GetMissionId(0);
 		Assert.Equal("question" + _question, Play.Find<GUITexture>("Question").texture.name);
-		Assert.Equal(0, Play.data.GetItem(10));
+		Assert.Equal(0, Play.Holds(Play.data, _type));
 		Play.Do("call DayMission PlayDropAnimation", "wait 2");
 		Assert.True(_day.show);
 		Assert.Contains(_day.boxs, _b => _b.color.a == 0.5f);
-		Assert.Equal(0, Play.data.GetItem(10));
+		Assert.Equal(0, Play.Holds(Play.data, _type));
 		Play.Do("wait 1.5");
 		Assert.False(_day.show);
-		Assert.Equal(_count, Play.data.GetItem(10));
-		Assert.Equal("10:" + _count + ";", Host.prefs["Items"]);
+		Assert.Equal(_count, Play.Holds(Play.data, _type));
+		PrefData _saved = new PrefData();
+		_saved.Load();
+		Assert.Equal(_count, Play.Holds(_saved, _type));
 		Assert.Equal("0:" + _question + ",0,1;", Host.prefs["Missions"]);
 	}
 

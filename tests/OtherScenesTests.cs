@@ -31,6 +31,14 @@ public class OtherScenesTests
 		Assert.False(_badge.enabled);
 	}
 
+	// 27 rows 187 apart under a 960-unit view: six drags of 540 px (810 units) reach the end.
+	[Fact]
+	public void AchievementListDrawsItsLastRowScrolledToTheEnd()
+	{
+		Play.Scene("achievements", Enumerable.Repeat("drag 480 100 480 640", 6).Append("wait 0.5").ToArray());
+		Assert.True(Play.Drawn("Title26"));
+	}
+
 	// The round finished missions 0 and 2; the first upgrade's button is at 693 325.
 	[Fact]
 	public void EndGameMarksFinishedMissionsAndUpgradeSpendsCoinsOrOpensTheCoinShop()
@@ -87,6 +95,13 @@ public class OtherScenesTests
 		Play.Do("screen 640 1136");
 		Assert.Equal(new Vector2(1 / 640f, 1 / 1136f), (Vector2)_root.localScale);
 		Assert.Equal(16, Play.Find<GUIText>("Tips").fontSize);
+	}
+
+	[Fact]
+	public void RoomCameraFilmingTheRunIsFittedToTheScreen()
+	{
+		Play.Scene("room", "screen 1024 768");
+		Assert.Equal(67.5f, Play.Find<Camera>("RoomCamera").fieldOfView, 3);
 	}
 
 	[Fact]

@@ -41,4 +41,10 @@ static class Play
 	{
 		return Host.gui.Exists(_d => _d.text == _text);
 	}
+
+	// How much of a day gift's kind the data holds: the gold, the coins or the item.
+	public static int Holds(PrefData _data, DayGiftBox.GiftType _type)
+	{
+		return _type == DayGiftBox.GiftType.Gold ? _data.gold : _type == DayGiftBox.GiftType.Coin ? _data.coins : _data.GetItem((int)_type);
+	}
 }

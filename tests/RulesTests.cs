@@ -127,10 +127,10 @@ public class RulesTests
 		Play.data.GetDayMission(0).finish = 1;
 		Play.Do("call DayMission Show", "click 630 173");
 		Assert.True(_day.isShow && _day.btnGet.isEnable && _day.finishIcon.enabled);
-		int _items = Play.data.GetItem(10);
+		int _held = Play.Holds(Play.data, _day._dayGiftBox.giftType);
 		Play.Do("click 330 173", "wait 3.5", "click 630 173");
 		Assert.True(_day.isShow);
-		Assert.Equal(_items + _day._dayGiftBox.count, Play.data.GetItem(10));
+		Assert.Equal(_held + _day._dayGiftBox.count, Play.Holds(Play.data, _day._dayGiftBox.giftType));
 		Assert.False(Play.data.GetMissionGift(0));
 		Play.Do("wait 0.5", "click 630 173", "call DayMission Show");
 		Assert.False(_day.btnGet.isEnable);
