@@ -126,9 +126,10 @@ public static partial class Scenes
 		_shop.skillTexture1 = Blanks("skill1_", 6);
 		_shop.skillTexture2 = Blanks("skill2_", 6);
 		GameObject _popup = Host.Prefab("PopupMessage");
-		_popup.transform.localScale = new Vector3(0.4f, 0.05f, 1);
-		_popup.AddComponent<GUIText>();
-		_popup.AddComponent<ItemPopupBox>();
+		ItemPopupBox _box = _popup.AddComponent<ItemPopupBox>();
+		_box.message = Add<GUIText>("Message", _popup.transform);
+		_box.message.transform.localPosition = new Vector3(0.5f, 0.5f, 0);
+		_box.message.transform.localScale = new Vector3(0.4f, 0.05f, 1);
 		_shop._popupMsg = _popup;
 		// The code list the editor's menu item built and the scene saved.
 		_shop.BuildCodeList();

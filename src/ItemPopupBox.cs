@@ -1,15 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// A message pop-up cloned from a prefab: shows its text through its GUIText, then goes away.
+/// A message pop-up cloned from a prefab at the origin: shows its text through the GUIText of its
+/// child at the screen's centre, then goes away.
 /// </summary>
 public class ItemPopupBox : MonoBehaviour {
 	
 	public float showTime = 2f;
+	public GUIText message;
 	
 	public void initMessage(string _message)
 	{
-		guiText.text = _message;
+		message.text = _message;
 	}
 	
 	public void Show()

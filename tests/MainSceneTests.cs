@@ -143,7 +143,8 @@ public class MainSceneTests
 		Play.Do("call ScrollCamera Complete 13097798", "call ScrollCamera Complete 13097798", "call ScrollCamera Complete 12345678");
 		Assert.Equal(1000, Host.prefs["Coins"]);
 		Assert.Equal("13097798:1;", Host.prefs["Codes"]);
-		Assert.Equal(new[] { "兑换码已使用", "兑换码错误" }, Host.objects.FindAll(_o => _o.name == "PopupMessage(Clone)").ConvertAll(_o => _o.GetComponent<GUIText>().text));
+		Assert.Equal(new[] { "兑换码已使用", "兑换码错误" }, Host.objects.FindAll(_o => _o.name == "PopupMessage(Clone)").ConvertAll(_o => _o.GetComponent<ItemPopupBox>().message.text));
+		Assert.Equal(new Vector3(0.5f, 0.5f, 0), Host.objects.Find(_o => _o.name == "Message").transform.position);
 		Play.Do("call ScrollCamera pageIndex UpGrade", "click 693 565", "wait 0.02");
 		Assert.True(Play.Drawn("skill1_4"));
 		Assert.Equal(500, Host.prefs["Coins"]);
