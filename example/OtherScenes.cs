@@ -48,18 +48,25 @@ public static partial class Scenes
 		Picture("LoadBackground", _page.transform, 0.5f, 0.5f, 1, 1);
 	}
 
-	// The end of a round: the missions on top, the skill upgrades below, and the shop they open (J8).
+	// The end of a round (J8): the main page as a run leaves it (day box closed, input not read), the
+	// room over it, and a run that ends at once in Obstacle1 (z 65) with missions 0 and 2 finished.
 	static void BuildEndGame()
 	{
-		Common();
-		ScreenFitting();
-		// The round's player, stopped, with the missions it finished.
-		ActorScript _player = Add<ActorScript>("Player");
-		_player.move = false;
-		_player.missionController = _player.gameObject.AddComponent<MissionController>();
+		BuildMain();
+		Main_TouchController _main = GameObject.Find("Main").GetComponent<Main_TouchController>();
+		_main.enabled = false;
+		_main.dayMissionBox.child.gameObject.SetActiveRecursively(false);
+		BuildRoom();
+		ActorScript _player = GameObject.Find("Player").GetComponent<ActorScript>();
+		_player.transform.position = new Vector3(0, 0, 63.9f);
 		_player.missionController.finished = new bool[] { true, false, true };
+	}
+
+	// The room's end-of-round view, hidden until a game over: the missions on top, the skill upgrades
+	// below; short of coins they open the main page's shop.
+	static EndGameScrollView[] EndOfRound()
+	{
 		EndGameScrollView _quests = GuiView<EndGameScrollView>("QuestView", "QuestLayer", 100);
-		_quests.show = true;
 		_quests.Layer.localPosition = new Vector3(320, 780, 0);
 		_quests.Layer.localScale = new Vector3(640, 360, 1);
 		_quests.pageIndex = EndGameScrollView.PageIndex.Quation;
@@ -67,7 +74,6 @@ public static partial class Scenes
 		_quests.queation = Blanks("Question", 3);
 		_quests.num = Blanks("num", 11);
 		EndGameScrollView _upgrades = GuiView<EndGameScrollView>("UpgradeView", "UpgradeLayer", 160);
-		_upgrades.show = true;
 		_upgrades.Layer.localPosition = new Vector3(320, 300, 0);
 		_upgrades.Layer.localScale = new Vector3(640, 600, 1);
 		_upgrades.pageIndex = EndGameScrollView.PageIndex.UpGrade;
@@ -75,16 +81,7 @@ public static partial class Scenes
 		_upgrades.skillTexture2 = Blanks("SkillName", 6);
 		_upgrades.num2 = Blanks("num2_", 11);
 		_upgrades.endGameScoreBox = Add<EndGameScoreBox>("ScoreBox");
-		// The coin shop opens on its Power page over the missions.
-		ShopScrollView _shop = GuiView<ShopScrollView>("ScrollCamera", "ShopLayer", 160);
-		_shop.Layer.localPosition = _quests.Layer.localPosition;
-		_shop.Layer.localScale = _quests.Layer.localScale;
-		_shop.num = Blanks("num", 11);
-		_shop.powerTexture1 = Blanks("Power", 3);
-		_shop.powerTexture2 = Blanks("PowerName", 3);
-		_shop.powerTexture3 = Blanks("PowerText", 3);
-		_shop.powerTexture4 = new Texture2D[3];
-		_upgrades.endGameScoreBox.shopView = _shop;
+		return new EndGameScrollView[] { _quests, _upgrades };
 	}
 
 	// The hero set-up tool: an imported model, its "name@clip" animations, the show-off effect (J17).

@@ -1,7 +1,8 @@
 // The game room (J10-J14, J16, J18), started directly or added on top of the load page.
 // The track runs along z: lanes at x -3, 0 and 3, the player starting at the origin. Map box 1 spans
-// z 0-300, map box 2 z 300-600 (entered through its "Start" trigger). The runners and obstacles loop
-// a clip through LoopAnimation, so `show` prints where they are.
+// z 0-300, map box 2 z 300-600 (entered through its "Start" trigger). Obstacle1 (z 65) follows the
+// tutorial's jump step, Obstacle2 sits at z 400. The runners and obstacles loop a clip through
+// LoopAnimation, so `show` prints where they are.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,15 +17,13 @@ public static partial class Scenes
 		Map _map = RoomMap("Map", 0);
 		Map _map2 = RoomMap("Map2", 300);
 		RoomTrigger("Start", Go("Box", _map2.transform).transform, 0, 300, 9);
-		RoomObstacle("Obstacle1", 50);
+		RoomObstacle("Obstacle1", 65);
 		RoomObstacle("Obstacle2", 400);
-		// Pickups: a note in the player's lane, a row of coins in lane 2 (for the magnet and QingTing).
+		// Pickups: a note in the player's lane, a row of coins in lane 2 of each map box (for the magnet
+		// and QingTing).
 		RoomTrigger("Note", null, 0, 30, 1).tag = "MusicNote";
-		Transform _row = Go("CoinRow", _map.objectLayer).transform;
-		for (int i = 0; i < 5; i++)
-		{
-			RoomCoin(Go("Coin", _row)).transform.position = new Vector3(3, 1, 100 + i * 5);
-		}
+		RoomCoinRow(_map, 40);
+		RoomCoinRow(_map2, 340);
 		// The tutorial steps, 4 s apart at the start speed.
 		string[] _steps = { "Up", "Down", "Left", "Right", "EndTutorial" };
 		Transform _tutorial = Go("Tutorial").transform;
@@ -71,6 +70,9 @@ public static partial class Scenes
 		_layer.xchangeBox = RoomBox("XChangeBox", _layer.transform);
 		_layer.pauseGameBox = RoomBox("PauseBox", _layer.transform);
 		_layer.magnetBox = RoomBox("MagnetBox", _layer.transform);
+		// The end of round, opened by a game over with the run's missions.
+		_actor.missionController = _player.AddComponent<MissionController>();
+		_actor.endGameViews = EndOfRound();
 
 		// Note pickup: the note flies from the player's screen position to the bar, the score note rises.
 		Effect2DController _effect = _actor.effect2D = Go("Effect2D").AddComponent<Effect2DController>();
@@ -190,6 +192,16 @@ public static partial class Scenes
 		_body.AddComponent<ShotJumpScripts>();
 		RoomLoop(_obstacle, "Take 001");
 		_obstacle.transform.position = new Vector3(0, 0, _z);
+	}
+
+	// Five coins in lane 2 from z on, in the map box's layer.
+	static void RoomCoinRow(Map _box, float _z)
+	{
+		Transform _row = Go(_box.name + "Coins", _box.objectLayer).transform;
+		for (int i = 0; i < 5; i++)
+		{
+			RoomCoin(Go("Coin", _row)).transform.position = new Vector3(3, 1, _z + i * 5);
+		}
 	}
 
 	static GameObject RoomCoin(GameObject _coin)

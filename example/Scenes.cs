@@ -55,18 +55,19 @@ public static partial class Scenes
 		return _model;
 	}
 
-	// The objects every scene holds, unless it is added on top of a scene that has them.
+	// The objects every scene holds, unless it is added on top of a scene that has them (found by
+	// name: a scene built in the same go has not woken yet).
 	static void Common()
 	{
-		if (!PlayerPref.identity())
+		if (!GameObject.Find("PlayerPref"))
 		{
 			Go("PlayerPref").AddComponent<PlayerPref>();
 		}
-		if (!SoundControllerScript.identity())
+		if (!GameObject.Find("SoundController"))
 		{
 			Go("SoundController").AddComponent<SoundControllerScript>();
 		}
-		if (!PaymentScript.identity())
+		if (!GameObject.Find("Payment"))
 		{
 			Go("Payment").AddComponent<PaymentScript>();
 		}

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player ("Player"): runs forward at GameData.GameSpeed, keeps to one of three lanes, jumps,
-/// rolls, picks up coins and notes, uses items and stops at tutorial triggers.
+/// rolls, picks up coins and notes, uses items and stops at tutorial triggers. An obstacle ends the
+/// run: the round is saved and the end of round opens.
 /// </summary>
 public class ActorScript : MonoBehaviour
 {
@@ -13,7 +14,8 @@ public class ActorScript : MonoBehaviour
 	public ScoreDisplay scoreDisplay;
 	public ArrowScript arrow;
 	public Effect2DController effect2D;
-	public Transform objectLayer;		//coins' layer (magnet)
+	public Transform objectLayer;		//coins' layer (magnet): that of the map box the player is in
+	public EndGameScrollView[] endGameViews;	//end of round: missions and upgrades
 	
 	public bool move = true;
 	public bool isReverse = false;			//swipes reversed
@@ -70,8 +72,11 @@ public class ActorScript : MonoBehaviour
 			return;
 		
 		float _dt = Time.deltaTime;
+		int _period = (int)(GameData.Times / 30);
 		GameData.Times += _dt;
 		GameData.SetMetre(GameData.Times);
+		if((int)(GameData.Times / 30) > _period)
+			GameData.AddSpeedWith30Sec();
 		
 		float _step = LANE_SPEED * _dt;
 		float _dx = Mathf.Clamp(baseX + (lane - 1) * LANE_WIDTH - transform.position.x, -_step, _step);
@@ -176,8 +181,47 @@ public class ActorScript : MonoBehaviour
 				arrow.PlayAnimation(hit.name);
 			}
 		}
+		else if(hit.name == "Start")
+			objectLayer = hit.transform.parent.parent.GetComponent<Map>().objectLayer;
 		else
 			CallTriggerEnter(hit.gameObject);
+	}
+	
+	// Obstacles: smashed while boosted (cleared as the helper clears them), a CollidHead one passed
+	// while rolling, else the run is over.
+	void OnControllerColliderHit(ControllerColliderHit hit)
+	{
+		string _tag = hit.gameObject.tag;
+		if(_tag != "CollidBody" && _tag != "CollidHead" && _tag != "CollidObject")
+			return;
+		if(GameData.IsSpeedUp())
+		{
+			GameData.AddSpeed(false);
+			for(Transform _t = hit.transform; _t; _t = _t.parent)
+				if(_t.GetComponent<ShotJumpScripts>())
+				{
+					_t.GetComponent<ShotJumpScripts>().RemoveAllBoxCollider();
+					break;
+				}
+		}
+		else if(rollTime <= 0 || _tag != "CollidHead")
+			EndRound();
+	}
+	
+	// Once: the player stops, the round's coins and best score are saved, the end of round opens.
+	void EndRound()
+	{
+		GameData.GameOver = true;
+		character.enabled = false;
+		PlayerPref _pref = PlayerPref.identity();
+		_pref.prefData.AddCoins(GameData.Coins);
+		_pref.prefData.best = (int)Mathf.Max(_pref.prefData.best, (float)GameData.Score);
+		_pref.Save();
+		foreach(EndGameScrollView _view in endGameViews)
+		{
+			_view.initQueation();
+			_view.show = true;
+		}
 	}
 	
 	public void CallTriggerEnter(GameObject _obj)

@@ -1,18 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The end-of-round score box: opens the shop view when the round's upgrades need more money.
+/// The end-of-round score box: opens the game's shop, the main page's, which stays loaded under the
+/// run, when the round's upgrades need more money.
 /// </summary>
 public class EndGameScoreBox : MonoBehaviour {
 	
-	public ShopScrollView shopView;
-	
-	/// <summary>
-	/// Gold opens the shop's Gold page, Coin (and Shop) its Power page.
-	/// </summary>
 	public void ShowShopBoxWith(ShopScrollView.ShopBoxIndex _index)
 	{
-		shopView.pageIndex = _index == ShopScrollView.ShopBoxIndex.Gold ? ShopScrollView.PageIndex.Gold : ShopScrollView.PageIndex.Power;
-		shopView.show = true;
+		Main_TouchController.identity().ShowShopBoxWith(_index);
 	}
 }

@@ -538,6 +538,7 @@ public class Room_TouchController : TouchController
 			if( result == true )
 			{
 				_playerPref.Save();
+				Actors[0].scoreDisplay.UpdateUI();
 			}
 		}
 		

@@ -31,11 +31,12 @@ public class OtherScenesTests
 		Assert.False(_badge.enabled);
 	}
 
-	// The round finished missions 0 and 2; the first upgrade's button is at 693 325.
+	// The scene's run ends at once, with missions 0 and 2 finished; the first upgrade's button is at
+	// 693 325. Short of coins it opens the main page's shop.
 	[Fact]
 	public void EndGameMarksFinishedMissionsAndUpgradeSpendsCoinsOrOpensTheCoinShop()
 	{
-		Play.Scene("endgame", "call QuestView initQueation");
+		Play.Scene("endgame");
 		Assert.Equal(new float[] { Rects("Question0")[0].y, Rects("Question2")[0].y }, Rects("done").Select(_r => _r.y));
 		Assert.Equal("50010001500", string.Concat(Host.gui.FindAll(_d => _d.text.Length == 4 && _d.text.StartsWith("num")).Select(_d => _d.text[3])));
 		ShopScrollView _shop = Play.Find<ShopScrollView>("ScrollCamera");
@@ -43,7 +44,8 @@ public class OtherScenesTests
 		Assert.True(_shop.show);
 		Assert.Equal(ShopScrollView.PageIndex.Power, _shop.pageIndex);
 		Assert.Null(Play.data.GetSkill(ShopScrollView.skill[0, 0]));
-		Play.Do("call ScrollCamera BuildCodeList", "call ScrollCamera Complete 13097798", "click 693 325", "wait 0.1", "click 693 325", "wait 0.1");
+		Assert.False(Play.Logged("Error"));
+		Play.Do("call ScrollCamera BuildCodeList", "call ScrollCamera Complete 13097798", "call ScrollCamera show False", "click 693 325", "wait 0.1", "click 693 325", "wait 0.1");
 		Assert.Equal(500, Host.prefs["Coins"]);
 		Assert.Equal(1, Play.data.GetSkill(ShopScrollView.skill[0, 0]).exp);
 	}

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -31,12 +32,13 @@ public class RoomSceneTests
 		Assert.Equal(0, Play.data.GetItem(9));
 		Play.Do("call 1TouchController OrderCallBack Fly,2");
 		Assert.Equal(2, Play.data.GetItem(9));
+		Assert.Equal("2", Play.Find<GUIText>("Flyer").text);
 	}
 
 	[Fact]
 	public void HelperLaysCoinsClearsObstaclesAndTakesTheNextMapBoxUntilItsHitsAreUsed()
 	{
-		Play.Scene("room", "call Arrow FinishTutorial", "call Helper Play", "wait 1");
+		Play.Scene("room", "call Arrow FinishTutorial", "call Helper Play", "wait 1.3");
 		ActorPointScript _helper = Play.Find<ActorPointScript>("Helper");
 		Assert.Null(Play.Find("Obstacle1"));
 		Assert.True(_helper.totalCoin > 0);
@@ -133,9 +135,9 @@ public class RoomSceneTests
 	}
 
 	// GameData's statics outlive a room: the room's start resets them. After the note (z 30) the
-	// player swipes into lane 2 and runs through its row of 5 coins.
+	// player swipes into lane 2, runs through its row of 5 coins (z 40-60), then into Obstacle1 (z 65).
 	[Fact]
-	public void TheRoomResetsGameDataThenCountsScoreCoinsAndMetresAtTheStartSpeed()
+	public void TheRoomResetsGameDataCountsScoreCoinsAndMetresAtTheStartSpeedAndAnObstacleEndsTheRound()
 	{
 		GameData.Score = 99;
 		GameData.Coins = 99;
@@ -147,5 +149,43 @@ public class RoomSceneTests
 		Assert.Equal("5", Play.Find<GUIText>("Coins").text);
 		Assert.Equal(GameData.Times * 10, GameData.Metre, 3);
 		Assert.Equal(15 * GameData.Times, Play.Find("Player").transform.position.z, 1);
+		Assert.True(GameData.GameOver);
+		Assert.Equal(5, Host.prefs["Coins"]);
+		Assert.Equal(10, Host.prefs["Best"]);
+		Assert.True(Play.Drawn("Quest0") && Play.Drawn("UpgradeViewBox"));
+	}
+
+	// Boosted (speed 30) the player reaches Obstacle1 (z 65) at about 2.1 s.
+	[Fact]
+	public void ABoostedPlayerSmashesAnObstacleAndDropsToTheLowerSpeed()
+	{
+		Play.Scene("room", "call Arrow FinishTutorial", "call GameData AddSpeed true", "wait 2.5");
+		Assert.False(GameData.GameOver);
+		Assert.Equal(20f, GameData.GameSpeed);
+		Assert.Null(Play.Find<BoxCollider>("Body"));
+		Assert.True(Play.Find("Player").transform.position.z > 66);
+	}
+
+	// Obstacle1 (z 65) made a head-high one: a roll at z 61 lasts past it.
+	[Fact]
+	public void ARollPassesACollidHeadObstacle()
+	{
+		Play.Scene("room", "call Arrow FinishTutorial", "call Body set_tag CollidHead", "wait 4", "key S", "wait 1");
+		Assert.False(GameData.GameOver);
+		Assert.True(Play.Find("Player").transform.position.z > 66);
+	}
+
+	// The helper clears both obstacles. The player enters map box 2 at z 300 (20 s), whose coin row
+	// lies in lane 2 at z 340-360; the magnet button (840 160) works 20 s.
+	[Fact]
+	public void TheMagnetTakesCoinsOfTheMapBoxEnteredAndEach30SecondsTheSpeedRises()
+	{
+		Play.Scene("room", "call Arrow FinishTutorial", "call Helper Play", "wait 10");
+		Play.data.AddItem(8, 1);
+		Play.Do("click 840 160", "wait 15");
+		Assert.Empty(Play.Find("Map2Coins").transform.Cast<Transform>());
+		Assert.Equal(15f, GameData.GameSpeed);
+		Play.Do("wait 5.2");
+		Assert.Equal(16f, GameData.GameSpeed);
 	}
 }

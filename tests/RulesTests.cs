@@ -197,7 +197,7 @@ public class RulesTests
 		Assert.Equal(2, _list.index);
 	}
 
-	// The helper (z 10, lane 1) runs at 45 a second into Obstacle1 (z 50) and Obstacle2 (z 400).
+	// The helper (z 10, lane 1) runs at 45 a second into Obstacle1 (z 65) and Obstacle2 (z 400).
 	[Fact]
 	public void HelperChangesLaneAfterTenCoinsAndKeepsObstaclesWithoutRemoveCollObjAndWaitsWhilePaused()
 	{
