@@ -102,6 +102,7 @@ public static partial class Scenes
 		_main.coinGoldBar = _bar;
 		_main.btnPlay = Button("Play", _ui, 320, 60, 200, 80);
 		_main.NextPage = "load";
+		_main.uiRoot = _ui.gameObject;
 	}
 
 	// The shop view; payment answers are sent to "ScrollCamera" by name.
@@ -109,7 +110,10 @@ public static partial class Scenes
 	{
 		ShopScrollView _shop = GuiView<ShopScrollView>("ScrollCamera", "ShopLayer", 180);
 		_shop.achievController = _shop.gameObject.AddComponent<AchievController>();
-		_shop.textFieldLayer = Picture("GiftCodeLayer", _shop.Layer.parent, 320, 600, 300, 100).transform;
+		// Only the gift-code field's place: like the shop's own layer, it has no texture.
+		_shop.textFieldLayer = Add<GUITexture>("GiftCodeLayer", _shop.Layer.parent).transform;
+		_shop.textFieldLayer.localPosition = new Vector3(320, 600, 0);
+		_shop.textFieldLayer.localScale = new Vector3(300, 100, 1);
 		_shop.num = Blanks("num", 11);
 		_shop.num2 = Blanks("num2_", 11);
 		_shop.powerTexture1 = Blanks("power1_", 3);

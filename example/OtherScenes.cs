@@ -51,14 +51,16 @@ public static partial class Scenes
 		Picture("LoadBackground", _page.transform, 0.5f, 0.5f, 1, 1);
 	}
 
-	// The end of a round (J8): the main page as a run leaves it (day box closed, input not read), the
-	// room over it, and a run that ends at once in Obstacle1 (z 65) with missions 0 and 2 finished.
+	// The end of a round (J8): the main page as a run leaves it (carousel dropped, 2D parts off, input
+	// not read), the room over it, and a run that ends at once in Obstacle1 (z 65) with missions 0
+	// and 2 finished.
 	static void BuildEndGame()
 	{
 		BuildMain();
 		Main_TouchController _main = GameObject.Find("Main").GetComponent<Main_TouchController>();
 		_main.enabled = false;
-		_main.dayMissionBox.child.gameObject.SetActiveRecursively(false);
+		_main.actorList.Show(false);
+		_main.uiRoot.SetActiveRecursively(false);
 		BuildRoom();
 		ActorScript _player = GameObject.Find("Player").GetComponent<ActorScript>();
 		_player.transform.position = new Vector3(0, 0, 63.9f);

@@ -13,6 +13,7 @@ public class Main_TouchController : TouchController
 	public ShopScrollView shopView;
 	public CoinGoldBar coinGoldBar;
 	public GuiButton btnPlay;
+	public GameObject uiRoot;	//the page's 2D parts, off during a run (the shop view is not under it)
 	public string NextPage = string.Empty;
 	private const float DRAG_DISTANCE = 30f;
 	private float dragStart;
@@ -92,8 +93,8 @@ public class Main_TouchController : TouchController
 	}
 	
 	/// <summary>
-	/// A sideways drag past DRAG_DISTANCE previews that neighbour; its release returns the drag's
-	/// direction (dragged left: negative, the next hero), any other frame 0.
+	/// A sideways drag past DRAG_DISTANCE previews that neighbour from the shown hero; its release
+	/// returns the drag's direction (dragged left: negative, the next hero), any other frame 0.
 	/// </summary>
 	private float Drag()
 	{
@@ -106,6 +107,7 @@ public class Main_TouchController : TouchController
 		if(Input.GetMouseButton(0) && dragX == 0 && Mathf.Abs(_dx) > DRAG_DISTANCE)
 		{
 			dragX = _dx;
+			actorList.prevIndex = actorList.index;
 			actorList.UpdatePosition(_dx);
 		}
 		return Input.GetMouseButtonUp(0) ? dragX : 0;
@@ -137,7 +139,8 @@ public class Main_TouchController : TouchController
 	
 	/// <summary>
 	/// Runs with the shown hero when it is owned or a free-play ticket (item 10) is spent on it. The
-	/// loading page is added over this page, which stays loaded with its input no longer read.
+	/// loading page is added over this page, which stays loaded with its 2D parts off and its input no
+	/// longer read.
 	/// </summary>
 	private void StartRun()
 	{
@@ -148,6 +151,7 @@ public class Main_TouchController : TouchController
 		_playerPref.actorName = _name;
 		_playerPref.Save();
 		actorList.Show(false);
+		uiRoot.SetActiveRecursively(false);
 		enabled = false;
 		Application.LoadLevelAdditive(NextPage);
 	}

@@ -140,6 +140,7 @@ public class MainSceneTests
 		Assert.Equal(0, Play.data.gold);
 		Play.Do("call ScrollCamera pageIndex Gift", "type 13097798");
 		Assert.Equal("13097798", _shop.stringToEdit);
+		Assert.Null(Play.Find<GUITexture>("GiftCodeLayer").texture);
 		Play.Do("call ScrollCamera Complete 13097798", "call ScrollCamera Complete 13097798", "call ScrollCamera Complete 12345678");
 		Assert.Equal(1000, Host.prefs["Coins"]);
 		Assert.Equal("13097798:1;", Host.prefs["Codes"]);
@@ -158,7 +159,7 @@ public class MainSceneTests
 		Assert.Equal(ShopScrollView.PageIndex.Gold, _shop.pageIndex);
 	}
 
-	// The main page's joins: a drag at (700/300, 320), the bar's AddCoin (330 613) and AddGold
+	// The main page's joins: a drag at (700/300, 320) (a held one previews from the shown hero), the bar's AddCoin (330 613) and AddGold
 	// (570 613), the info box's price button (690 86) and lock (864 133), the play button (480 40).
 	[Fact]
 	public void DraggingTheCarouselScrollsItBothWays()
@@ -167,7 +168,13 @@ public class MainSceneTests
 		ActorListScript _list = Play.Find<ActorListScript>("ActorList");
 		Assert.Equal(1, _list.index);
 		Assert.Equal(-2.5f, _list.transform.position.x);
-		Play.Do("drag 300 320 700 320", "wait 1");
+		Host.SetMouse(300, 320, true);
+		Play.Do("wait 0.02");
+		Host.SetMouse(400, 320, true);
+		Play.Do("wait 0.2");
+		Assert.InRange(_list.transform.position.x, -2.4f, -0.1f);
+		Host.SetMouse(400, 320, false);
+		Play.Do("wait 1");
 		Assert.Equal(0, _list.index);
 		Assert.Equal(0f, _list.transform.position.x);
 	}
@@ -222,6 +229,7 @@ public class MainSceneTests
 		Play.Do("wait 2");
 		Assert.NotNull(Play.Find("Player"));
 		Assert.Null(Play.Find("LoadPage"));
+		Assert.False(Play.Find("MainUI").active);
 	}
 
 	// A locked hero runs only on a free-play ticket (item 10), which the run spends.

@@ -40,7 +40,7 @@ public class OtherScenesTests
 	}
 
 	// The scene's run ends at once, with missions 0 and 2 finished; the first upgrade's button is at
-	// 693 325. Short of coins it opens the main page's shop.
+	// 693 325. Short of coins it opens the main page's shop over the hidden views; the back key closes it.
 	[Fact]
 	public void EndGameMarksFinishedMissionsAndUpgradeSpendsCoinsOrOpensTheCoinShop()
 	{
@@ -50,10 +50,14 @@ public class OtherScenesTests
 		ShopScrollView _shop = Play.Find<ShopScrollView>("ScrollCamera");
 		Play.Do("click 693 325", "wait 0.1");
 		Assert.True(_shop.show);
+		Assert.False(Play.Drawn("Quest0") || Play.Drawn("UpgradeViewBox"));
 		Assert.Equal(ShopScrollView.PageIndex.Power, _shop.pageIndex);
 		Assert.Null(Play.data.GetSkill(ShopScrollView.skill[0, 0]));
 		Assert.False(Play.Logged("Error"));
-		Play.Do("call ScrollCamera BuildCodeList", "call ScrollCamera Complete 13097798", "call ScrollCamera show False", "click 693 325", "wait 0.1", "click 693 325", "wait 0.1");
+		Play.Do("call ScrollCamera BuildCodeList", "call ScrollCamera Complete 13097798", "key Escape");
+		Assert.False(_shop.show);
+		Assert.True(Play.Drawn("Quest0") && Play.Drawn("UpgradeViewBox"));
+		Play.Do("click 693 325", "wait 0.1", "click 693 325", "wait 0.1");
 		Assert.Equal(500, Host.prefs["Coins"]);
 		Assert.Equal(1, Play.data.GetSkill(ShopScrollView.skill[0, 0]).exp);
 	}

@@ -136,6 +136,7 @@ public class RoomSceneTests
 
 	// GameData's statics outlive a room: the room's start resets them. After the note (z 30) the
 	// player swipes into lane 2, runs through its row of 5 coins (z 40-60), then into Obstacle1 (z 65).
+	// Alone, the room has no shop for an upgrade short of coins: the round's views stay.
 	[Fact]
 	public void TheRoomResetsGameDataCountsScoreCoinsAndMetresAtTheStartSpeedAndAnObstacleEndsTheRound()
 	{
@@ -153,6 +154,9 @@ public class RoomSceneTests
 		Assert.Equal(5, Host.prefs["Coins"]);
 		Assert.Equal(10, Host.prefs["Best"]);
 		Assert.True(Play.Drawn("Quest0") && Play.Drawn("UpgradeViewBox"));
+		Play.Do("click 693 325", "wait 0.1");
+		Assert.False(Play.Logged("Error"));
+		Assert.True(Play.Drawn("UpgradeViewBox"));
 	}
 
 	// Boosted (speed 30) the player reaches Obstacle1 (z 65) at about 2.1 s.
