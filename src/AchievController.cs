@@ -54,8 +54,8 @@ public class AchievController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The counter is supplied by the caller. Here finish and geted are read from the mapped id,
-	/// unlike the other overload.
+	/// The counter is supplied by the caller. As in the other overload, finish and geted are read
+	/// from _id itself.
 	/// </summary>
 	public bool GetAchievData (int _id, int _defValue)
 	{
@@ -71,8 +71,8 @@ public class AchievController : MonoBehaviour
 		if (_achieveId != _id) {
 			//特殊ID,部分时候需要根据其他计数值判定完成度
 			achieveData = playerPref.prefData.GetAchievement (_achieveId);
-			finish = achieveData.finish == 1;
-			geted = achieveData.geted == 1;
+			finish = achieveData1.finish == 1;
+			geted = achieveData1.geted == 1;
 		} else {
 			finish = achieveData1.finish == 1;
 			geted = achieveData1.geted == 1;

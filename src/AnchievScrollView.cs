@@ -176,7 +176,11 @@ public class AnchievScrollView : CameraAdjustGUIElementSize
 		{			
 			Color c = GUI.color;
 			
-			achievController.GetAchievData(int.Parse(anchiev[i,0]));
+			// Row 26 is queried with the finished count, as init does.
+			if(anchiev[i,0] == "26")
+				achievController.GetAchievData(int.Parse(anchiev[i,0]), finishOfAchi);
+			else
+				achievController.GetAchievData(int.Parse(anchiev[i,0]));
 
 			int gold = int.Parse(anchiev[i,3]);
 			int coin = int.Parse(anchiev[i,4]);

@@ -65,6 +65,7 @@ public class HeadIconTeachScript : MonoBehaviour {
 	/// </summary>
 	public bool ShowTextureWith(int _index,float _delay = 0f, float _end = 0f,bool _isBoss = false,bool _tutoral = false,int _headId = 0)
 	{
+		bool _switched = isBoss != _isBoss || _isBoss && isTutoral != _tutoral;
 		isBoss = _isBoss;
 		isTutoral = _tutoral;
 		
@@ -78,8 +79,9 @@ public class HeadIconTeachScript : MonoBehaviour {
 			SetTextureWith(_index);
 		}
 		
-		// When already visible, the textures swap in place without replaying the fade-in.
-		if(!isShow)
+		// When already visible, the textures of the same message type swap in place without
+		// replaying the fade-in; another type is shown again.
+		if(!isShow || _switched)
 		{
 			Invoke("Show",_delay);						
 		}

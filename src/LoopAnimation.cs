@@ -15,7 +15,7 @@ public class LoopAnimation : MonoBehaviour {
 			// when the clip exists.
 			animation.animation[animationName].speed = reverse?-speed:speed;
 			animation.animation[animationName].wrapMode = WrapMode.Loop;
-			animation.Play();
+			animation.Play(animationName);
 		}
 	}
 }

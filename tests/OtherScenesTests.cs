@@ -31,12 +31,15 @@ public class OtherScenesTests
 		Assert.False(_badge.enabled);
 	}
 
-	// 27 rows 187 apart under a 960-unit view: six drags of 540 px (810 units) reach the end.
+	// 27 rows 187 apart under a 960-unit view: six drags of 540 px (810 units) reach the end. The
+	// last row, achievement 26, counts the finished ones: here achievement 0, claimed.
 	[Fact]
 	public void AchievementListDrawsItsLastRowScrolledToTheEnd()
 	{
-		Play.Scene("achievements", Enumerable.Repeat("drag 480 100 480 640", 6).Append("wait 0.5").ToArray());
+		Play.Scene("achievements", Enumerable.Repeat("call AchievController UpDateAchievData 0", 10).Append("click 693 552").Append("wait 0.1").ToArray());
+		Play.Do(Enumerable.Repeat("drag 480 100 480 640", 6).Append("wait 0.5").ToArray());
 		Assert.True(Play.Drawn("Title26"));
+		Assert.True(Play.Drawn("完成度: 1/25 (4%)"));
 	}
 
 	// The scene's run ends at once, with missions 0 and 2 finished; the first upgrade's button is at

@@ -92,6 +92,9 @@ public class RoomSceneTests
 		Play.Do("wait 2", "call HeadIcon Test_Show_Boss2");
 		Assert.Equal("BossTalk0", _teach.bossMsg.texture.name);
 		Assert.False(_teach.tutoralBox.gameObject.active);
+		Play.Do("call HeadIcon Test_Show_Define");
+		Assert.True(_teach.headText.gameObject.active);
+		Assert.False(_teach.bossText.gameObject.active);
 	}
 
 	// The player runs into the note (z 30) at about 1.95 s. Effects sit in 640x960 layout units, the
