@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// The main page (J1-J6): hero carousel with its dots and info box, coin bar, exit dialog,
+	// The main page: hero carousel with its dots and info box, coin bar, exit dialog,
 	// day-mission box and the shop view. Its 2D parts count in 640x960 design units under "MainUI".
 	static void BuildMain()
 	{

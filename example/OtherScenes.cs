@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// The achievement list, its finished/total counters and the achievements icon with its badge (J7).
+	// The achievement list, its finished/total counters and the achievements icon with its badge.
 	static void BuildAchievements()
 	{
 		Common();
@@ -37,7 +37,7 @@ public static partial class Scenes
 		}
 	}
 
-	// The loading page: the chosen hero runs on it until the room is added after the delay (J9).
+	// The loading page: the chosen hero runs on it until the room is added after the delay.
 	static void BuildLoad()
 	{
 		Common();
@@ -51,7 +51,7 @@ public static partial class Scenes
 		Picture("LoadBackground", _page.transform, 0.5f, 0.5f, 1, 1);
 	}
 
-	// The end of a round (J8): the main page as a run leaves it (carousel dropped, 2D parts off, input
+	// The end of a round: the main page as a run leaves it (carousel dropped, 2D parts off, input
 	// not read), the room over it, and a run that ends at once in Obstacle1 (z 65) with missions 0
 	// and 2 finished.
 	static void BuildEndGame()
@@ -89,7 +89,7 @@ public static partial class Scenes
 		return new EndGameScrollView[] { _quests, _upgrades };
 	}
 
-	// The hero set-up tool: an imported model, its "name@clip" animations, the show-off effect (J17).
+	// The hero set-up tool: an imported model, its "name@clip" animations, the show-off effect.
 	static void BuildEditor()
 	{
 		ScreenFitting();
@@ -111,7 +111,7 @@ public static partial class Scenes
 		_editor.fxEffect.AddComponent<ParticleSystemScript>();
 	}
 
-	// The cameras and the GUI root with the screen-fitting scripts (J15). A scene added on top of
+	// The cameras and the GUI root with the screen-fitting scripts. A scene added on top of
 	// another keeps the first one's. Returns the main camera.
 	static Camera ScreenFitting()
 	{

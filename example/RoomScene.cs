@@ -1,4 +1,4 @@
-// The game room (J10-J14, J16, J18), started directly or added on top of the load page.
+// The game room, started directly or added on top of the load page.
 // The track runs along z: lanes at x -3, 0 and 3, the player starting at the origin. Map box 1 spans
 // z 0-300, map box 2 z 300-600 (entered through its "Start" trigger). Obstacle1 (z 65) follows the
 // tutorial's jump step, Obstacle2 sits at z 400. The runners and obstacles loop a clip through

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The main page's jobs (J1-J6), played in the example's "main" scene. The day-mission box opens at
+// The main page's jobs, played in the example's "main" scene. The day-mission box opens at
 // start: its Exit (630 173) closes it.
 public class MainSceneTests
 {

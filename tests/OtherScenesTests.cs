@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The other scenes' jobs: achievements (J7), end of round (J8), loading page (J9), screen fitting
-// (J15) and the hero set-up tool (J17).
+// The other scenes' jobs: achievements, end of round, loading page, screen fitting and the hero
+// set-up tool.
 public class OtherScenesTests
 {
 	static Rect[] Rects(string _text)

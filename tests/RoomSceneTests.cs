@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The game room's jobs (J10-J14, J16, J18), played in the example's "room" scene. The tutorial
+// The game room's jobs, played in the example's "room" scene. The tutorial
 // stops the run at z 60 unless the Arrow's FinishTutorial is called first.
 public class RoomSceneTests
 {
