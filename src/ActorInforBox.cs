@@ -114,7 +114,7 @@ public class ActorInforBox : MonoBehaviour {
             // two stars are filled and the rest are empty.
             starTexture[i].texture = _iconTexture[2 + ((_level > i) ? 1 : 0)];
         }
-        string _iventorValue = string.Format("\n{0}", ActorValue[id, 7]);
+        string _skillTextValue = string.Format("\n{0}", ActorValue[id, 7]);
         string _skillValue = string.Empty;
         // Duration doubles per level: 1→20s, 2→40s, 3→80s, 4 and 5→160s. Levels up to 4 add the
         // "after upgrade" prefix; level 5 shows the plain duration.
@@ -130,7 +130,7 @@ public class ActorInforBox : MonoBehaviour {
                 _skillValue = string.Format("酷变可持续{0}秒", defaultSec);
             }
         }
-        _levelText.text = _iventorValue;
+        _levelText.text = _skillTextValue;
         _skillText.text = _skillValue;
         btnBuy.SetActiveRecursively(showbuy);
         if (showbuy) {

@@ -90,14 +90,14 @@ public class ActorPointScript : MonoBehaviour {
                 {
                     totalCoin++;
                     countOfCoin++;
-                    Vector3 _ = selfTanslation.position;
-                    _.y += COINT_HEIGHT;
+                    Vector3 _coinPosition = selfTanslation.position;
+                    _coinPosition.y += COINT_HEIGHT;
                     GameObject _ObjectClone = Instantiate(_coinObj, Vector3.zero, Quaternion.identity) as GameObject;
                     // The wrapper carries the world position at COINT_HEIGHT above the helper, and
                     // the clone sits at its origin.
                     GameObject _ObjectParent = new GameObject(_coinObj.name);
                     _ObjectParent.transform.parent = objectLayer;
-                    _ObjectParent.transform.position = _;
+                    _ObjectParent.transform.position = _coinPosition;
                     _ObjectParent.transform.name = _coinObj.name;
                     _ObjectClone.transform.parent = _ObjectParent.transform;
                     _ObjectClone.transform.localPosition = Vector3.zero;

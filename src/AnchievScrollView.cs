@@ -218,7 +218,7 @@ public class AnchievScrollView : CameraAdjustGUIElementSize
 			
 			// True only when the reward is already claimed. In that case no reward icon or amount
 			// is drawn.
-			bool poisitive = false;
+			bool claimed = false;
 			if(achievController.finish && !achievController.geted)
 			{
 				if(GUI.Button(new Rect(430f*scaleX, (float)i*spaceY + 100f*scaleY, (float)textures[8].width*scaleX, (float)textures[8].height*scaleY), "", normalButton))
@@ -235,14 +235,14 @@ public class AnchievScrollView : CameraAdjustGUIElementSize
 				}
 				else
 				{
-					poisitive = true;
+					claimed = true;
 				}
 			
 			if(achievController.finish && !achievController.geted)
 				GUI.DrawTexture(new Rect(15f*scaleX, (float)i*spaceY + 20f*scaleY, anchievTexture4[0].width*scaleX, anchievTexture4[0].height*scaleY), anchievTexture4[0]);
 
 
-			if(!poisitive)
+			if(!claimed)
 			{
 				int value = 0;
 				if(gold > 0) 

@@ -33,17 +33,17 @@ public class InternationalScript : MonoBehaviour {
 			{
 				Destroy(_child.gameObject);
 			}
-			GameObject _diaob = Instantiate(objs2[defineId],Vector3.zero,Quaternion.identity) as GameObject;
-			_diaob.transform.parent = _modelLayer;
-			_diaob.name = objs2[defineId].name;
-			_diaob.transform.localPosition = Vector3.zero;
+			GameObject _model = Instantiate(objs2[defineId],Vector3.zero,Quaternion.identity) as GameObject;
+			_model.transform.parent = _modelLayer;
+			_model.name = objs2[defineId].name;
+			_model.transform.localPosition = Vector3.zero;
 			if(transform.name == "Spatter")
 			{
-				_diaob.transform.localEulerAngles = Vector3.zero;
+				_model.transform.localEulerAngles = Vector3.zero;
 			}else
 			{
 				// Random yaw for variety, except for objects named Spatter.
-				_diaob.transform.localEulerAngles = new Vector3(-90,Random.Range(0,180)*1f,0);
+				_model.transform.localEulerAngles = new Vector3(-90,Random.Range(0,180)*1f,0);
 			}
 			
 		}
