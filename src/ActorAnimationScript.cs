@@ -66,8 +66,7 @@ public class ActorAnimationScript : MonoBehaviour
 		if (IsInvoking ("StopSource")) {
 			CancelInvoke ("StopSource");
 		}
-		GameObject[] tChild = items;
-		foreach (GameObject child in tChild) {
+		foreach (GameObject child in items) {
 			child.SetActiveRecursively (false);
 		}
 		// clips, actorItem and animatName are indexed together and must each have an entry for
@@ -93,8 +92,7 @@ public class ActorAnimationScript : MonoBehaviour
 		audio.volume = SoundControllerScript.identity ().GetSongValue ();
 		audio.Play ();
 		
-		GameObject[] tChild = items;
-		foreach (GameObject child in tChild) {
+		foreach (GameObject child in items) {
 			child.SetActiveRecursively (true);
 		}
 	}
@@ -108,8 +106,7 @@ public class ActorAnimationScript : MonoBehaviour
 		
 	
 		
-		GameObject[] tChild = items;
-		foreach (GameObject child in tChild) {
+		foreach (GameObject child in items) {
 			child.SetActiveRecursively (false);
 		}
 	}

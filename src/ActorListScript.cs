@@ -184,11 +184,10 @@ public class ActorListScript : MonoBehaviour {
         startTime = Time.time;
         // Calculate the journey length.
         journeyLength = Vector3.Distance(startMarker, endMarker);
-        int _i = 0;
         foreach (var actor in ActorHandItemList) {
             // The scroll state's enum value (0/1/2) is passed through as the turn argument.
             actor.ChangeAngle(new Vector3(0, (_scrollState == ScrollState.LEFT) ? 0 : 180, 0), (int)_scrollState);
-            ActorHandItemList[_i++].HideItem();
+            actor.HideItem();
             actor.PlayAnimation("Run");
         }
         btnPrev.gameObject.SetActiveRecursively(index != 0);
@@ -223,10 +222,9 @@ public class ActorListScript : MonoBehaviour {
     public void Stop(bool _stop) {
         this.stop = _stop;
         if (this.stop) {
-            int _i = 0;
             foreach (var actor in ActorHandItemList) {
                 actor.StopAnimation();
-                ActorHandItemList[_i++].HideItem();
+                actor.HideItem();
                 actor.ChangeAngle(new Vector3(0, 180, 0), 0);
                 actor.PlayAnimation("Idle");
             }

@@ -317,7 +317,7 @@ public class ActorPointScript : MonoBehaviour {
         }
     }
     private bool CallShotJumpScriptRemove(Transform _transform, bool _delete = false) {
-        ShotJumpScripts _script = _transform.GetComponent<ShotJumpScripts>() as ShotJumpScripts;
+        ShotJumpScripts _script = _transform.GetComponent<ShotJumpScripts>();
         if (_script) {
             if (_delete) {
 				BuildBombEffectFX(this.transform.position);

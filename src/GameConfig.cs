@@ -54,7 +54,7 @@ public class GameConfig : MonoBehaviour {
 		PrefData _data = PlayerPref.identity().prefData;
 		if (_type == DayGiftBox.GiftType.Gold) { return _data.AddGold(_count); }
 		if (_type == DayGiftBox.GiftType.Coin) { return _data.AddCoins(_count); }
-		if ((int)_type <= (int)DayGiftBox.GiftType.FreePlay) { return _data.AddItem((int)_type, _count); }
+		if (_type <= DayGiftBox.GiftType.FreePlay) { return _data.AddItem((int)_type, _count); }
 		return _data.AddSPItem((int)_type, _count);
 	}
 }

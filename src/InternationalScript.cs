@@ -43,7 +43,7 @@ public class InternationalScript : MonoBehaviour {
 			}else
 			{
 				// Random yaw for variety, except for objects named Spatter.
-				_model.transform.localEulerAngles = new Vector3(-90,Random.Range(0,180)*1f,0);
+				_model.transform.localEulerAngles = new Vector3(-90,Random.Range(0,180),0);
 			}
 			
 		}

@@ -643,14 +643,12 @@ public class ShopScrollView : CameraAdjustGUIElementSize
 	}
     void ShowGoldShop()
     {
-        Main_TouchController _main_TouchController = Main_TouchController.identity();
-        _main_TouchController.ShowShopBoxWith(ShopBoxIndex.Gold);
+        Main_TouchController.identity().ShowShopBoxWith(ShopBoxIndex.Gold);
     }
 
     void ShowCoinShop()
     {
-        Main_TouchController _main_TouchController = Main_TouchController.identity();
-        _main_TouchController.ShowShopBoxWith(ShopBoxIndex.Coin);
+        Main_TouchController.identity().ShowShopBoxWith(ShopBoxIndex.Coin);
     }
 
     public CodeData Complete(string _code)

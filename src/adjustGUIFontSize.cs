@@ -23,8 +23,7 @@ public class adjustGUIFontSize : MonoBehaviour {
 			multi.x = multi.y = 1.0f*Screen.height/_defaultScreenHeight;
 			p.x = ( Screen.width-_defaultScreenWidth*multi.x )/2;
 		}
-		Vector3 actScale = multi;
-		guiText.fontSize = (int)(24*actScale.x);
+		guiText.fontSize = (int)(24*multi.x);
 	}
 
 }
