@@ -93,8 +93,8 @@ public class ActorInforBox : MonoBehaviour {
             lockIcon.gameObject.active = true;
             lockIcon.transform.localPosition = new Vector3(296, 0, 0);
             lockBtn.FillButtonRect();
-            // Item 10's count decides whether the free-play box appears; zero or less hides it.
-            int freePlayCount = playerpref.prefData.GetItem(10);
+            // The free-play tickets' count decides whether the free-play box appears; zero or less hides it.
+            int freePlayCount = playerpref.prefData.GetItem((int)ShopScrollView.ItemType.FreePlay);
             if (freePlayCount > 0) {
                 freePlayBox.gameObject.SetActiveRecursively(true);
                 freePlay.initWithCount(freePlayCount, true);

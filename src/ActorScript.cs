@@ -149,12 +149,12 @@ public class ActorScript : MonoBehaviour
 	
 	public bool XChange()
 	{
-		return UseItem(1);
+		return UseItem((int)ShopScrollView.ItemType.XChange);
 	}
 	
 	public bool UseAutoGetCoins()
 	{
-		if(!UseItem(8))
+		if(!UseItem((int)ShopScrollView.ItemType.Magnet))
 			return false;
 		magnetTime = SkillController.GetSkillValue(SkillController.SkillType.Magnet);
 		Room_TouchController.identity().ButtonMagnetPlayAction(true);

@@ -13,7 +13,7 @@ public class DayMissionBox : MonoBehaviour {
 	public bool isShow;
 	public GUITexture[] boxs;
 	public GUITexture finishIcon;
-	public int SelfPageFlag = 12;
+	public int SelfPageFlag = (int)GameData.PageFlag.DayMission;
 	public float speed=1f;
 	
 	public bool show;
@@ -80,7 +80,7 @@ public class DayMissionBox : MonoBehaviour {
 	[ContextMenu("Hide")]
 	public void Hide()
 	{
-		GameData.CurrentPageFlag = 0;
+		GameData.CurrentPageFlag = (int)GameData.PageFlag.Main;
 		isShow = false;
 		Main_TouchController.identity().LockBtn(false, true);
 		Main_TouchController.identity().LockActorList(false);

@@ -195,17 +195,17 @@ public class EndGameScrollView : CameraAdjustGUIElementSize
 				boxTexture
 			);
 
-			// Skill 6 gets an extra underlay drawn before its icon.
-			if(ShopScrollView.skill[i,0] == 6)
+			// The QingTing skill gets an extra underlay drawn before its icon.
+			if(ShopScrollView.skill[i,0] == (int)SkillController.SkillType.QingTing)
 			{
-				GUI.DrawTexture(new Rect(27f*scaleX, (float)i*spaceY + 28f*scaleY, (float)textures[9].width*scaleX, (float)textures[9].height*scaleY), textures[9]);
+				GUI.DrawTexture(new Rect(27f*scaleX, (float)i*spaceY + 28f*scaleY, (float)textures[(int)TextureIndex.strip].width*scaleX, (float)textures[(int)TextureIndex.strip].height*scaleY), textures[(int)TextureIndex.strip]);
 			}
 			
 			GUI.DrawTexture(new Rect(27f*scaleX, (float)i*spaceY + 28f*scaleY, (float)skillTexture1[i].width*scaleX, (float)skillTexture1[i].height*scaleY), skillTexture1[i]);
 
 			for(int j=0;j<star;j++)
 			{
-				GUI.DrawTexture(new Rect((330f + (float)j*28f)*scaleX, (float)i*spaceY + 45f*scaleY, (float)textures[5].width*scaleX, (float)textures[5].height*scaleY), textures[5]);
+				GUI.DrawTexture(new Rect((330f + (float)j*28f)*scaleX, (float)i*spaceY + 45f*scaleY, (float)textures[(int)TextureIndex.star_blue].width*scaleX, (float)textures[(int)TextureIndex.star_blue].height*scaleY), textures[(int)TextureIndex.star_blue]);
 			}
 
 			GUI.DrawTexture(new Rect(150f*scaleX, (float)i*spaceY + 40f*scaleY, (float)skillTexture2[i].width*scaleX, (float)skillTexture2[i].height*scaleY), skillTexture2[i]);
@@ -213,14 +213,14 @@ public class EndGameScrollView : CameraAdjustGUIElementSize
 			//商店按钮	
 			if(star != 5)
 			{
-				normalButton.normal.background = textures[8];
-				normalButton.active.background = textures[8];
-				if(GUI.Button(new Rect(430f*scaleX, (float)i*spaceY + 80f*scaleY, (float)textures[8].width*scaleX, (float)textures[8].height*scaleY), "", normalButton))
+				normalButton.normal.background = textures[(int)TextureIndex.coins_button];
+				normalButton.active.background = textures[(int)TextureIndex.coins_button];
+				if(GUI.Button(new Rect(430f*scaleX, (float)i*spaceY + 80f*scaleY, (float)textures[(int)TextureIndex.coins_button].width*scaleX, (float)textures[(int)TextureIndex.coins_button].height*scaleY), "", normalButton))
 				{
 					Buy(i);
 				}				
 
-				GUI.DrawTexture(new Rect(481f*scaleX, (float)i*spaceY + 90f*scaleY, (float)textures[3].width*scaleX, (float)textures[3].height*scaleY), textures[3]);
+				GUI.DrawTexture(new Rect(481f*scaleX, (float)i*spaceY + 90f*scaleY, (float)textures[(int)TextureIndex.coins].width*scaleX, (float)textures[(int)TextureIndex.coins].height*scaleY), textures[(int)TextureIndex.coins]);
 	
 				
 				// Five exp pips. The first `experience` pips use the filled texture and the rest
@@ -228,8 +228,8 @@ public class EndGameScrollView : CameraAdjustGUIElementSize
 				for(int j=0;j<5;j++)
 				{
 					GUI.DrawTexture(
-						new Rect((150f + (float)j*50f)*scaleX , (float)i*spaceY + 95f*scaleY, (float)textures[6].width*scaleX, (float)textures[6].height*scaleY),
-						(experience > j ? textures[6] : textures[7])
+						new Rect((150f + (float)j*50f)*scaleX , (float)i*spaceY + 95f*scaleY, (float)textures[(int)TextureIndex.coin_small_on].width*scaleX, (float)textures[(int)TextureIndex.coin_small_on].height*scaleY),
+						(experience > j ? textures[(int)TextureIndex.coin_small_on] : textures[(int)TextureIndex.coin_small])
 					);
 				}
 				

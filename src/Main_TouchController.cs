@@ -138,7 +138,7 @@ public class Main_TouchController : TouchController
 	}
 	
 	/// <summary>
-	/// Runs with the shown hero when it is owned or a free-play ticket (item 10) is spent on it. The
+	/// Runs with the shown hero when it is owned or a free-play ticket is spent on it. The
 	/// loading page is added over this page, which stays loaded with its 2D parts off and its input no
 	/// longer read.
 	/// </summary>
@@ -146,7 +146,7 @@ public class Main_TouchController : TouchController
 	{
 		PlayerPref _playerPref = PlayerPref.identity();
 		string _name = actorList.ActorName();
-		if(_playerPref.prefData.GetActor(_name) == null && !_playerPref.prefData.AddItem(10, -1))
+		if(_playerPref.prefData.GetActor(_name) == null && !_playerPref.prefData.AddItem((int)ShopScrollView.ItemType.FreePlay, -1))
 			return;
 		_playerPref.actorName = _name;
 		_playerPref.Save();

@@ -459,7 +459,7 @@ public class Room_TouchController : TouchController
 		{
 			if( _pref.prefData.AddCoins(-500) == true )
 			{
-				if( _pref.prefData.AddItem(9,1) == true )
+				if( _pref.prefData.AddItem((int)ShopScrollView.ItemType.Fly,1) == true )
 				{
 					Actors[0].scoreDisplay.UpdateUI();
 					if( GameConfig.EnableFlurry == true )
@@ -481,7 +481,7 @@ public class Room_TouchController : TouchController
 		{
 			if( _pref.prefData.AddGold(-5) == true )
 			{
-				if( _pref.prefData.AddItem(9,1) == true )
+				if( _pref.prefData.AddItem((int)ShopScrollView.ItemType.Fly,1) == true )
 				{
 					_pref.prefData.AddAchie(4,5,false);
 					_pref.Save();

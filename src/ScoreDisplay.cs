@@ -19,8 +19,8 @@ public class ScoreDisplay : MonoBehaviour
 	{
 		PrefData _data = PlayerPref.identity().prefData;
 		coins.setValue(GameData.Coins);
-		xchange.setValue(_data.GetItem(1));
-		magnet.setValue(_data.GetItem(8));
-		flyer.setValue(_data.GetItem(9));
+		xchange.setValue(_data.GetItem((int)ShopScrollView.ItemType.XChange));
+		magnet.setValue(_data.GetItem((int)ShopScrollView.ItemType.Magnet));
+		flyer.setValue(_data.GetItem((int)ShopScrollView.ItemType.Fly));
 	}
 }

@@ -612,7 +612,7 @@ public class ShopScrollView : CameraAdjustGUIElementSize
                 if(playerPref.prefData.BuyItem(item[_index,0],item[_index,3]))
                 {
                     playerPref.Save();		
-                    if(item[_index,0] == 5)	//VIP
+                    if(item[_index,0] == (int)ItemType.VIP01)
                     {
                         SoundControllerScript.identity().PlayMessageSound("19");
                     }
@@ -767,7 +767,7 @@ public class ShopScrollView : CameraAdjustGUIElementSize
             }
         }else if(category == "VIP")
         {
-            if(playerPref.prefData.BuyItem(5, number))
+            if(playerPref.prefData.BuyItem((int)ItemType.VIP01, number))
             {
                 playerPref.Save();		
                 SoundControllerScript.identity().PlayMessageSound("19");
