@@ -79,6 +79,8 @@ namespace UnityEngine {
 		// defaults; a result is logged as "= value". Else the inspector: a public field takes the argument.
 		// False when none fits.
 		public static bool Call(GameObject _g, string _method, string _arg = null) {
+			// The argument as a value of that type (an enum by its name); throws when it is none.
+			object Parse(Type _t) { return _t.IsEnum ? Enum.Parse(_t, _arg, true) : Convert.ChangeType(_arg, _t, CultureInfo.InvariantCulture); }
 			var _found = new List<(Component, MethodInfo)>();
 			foreach (var _c in _g.comps)
 				foreach (var _m in _c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -88,8 +90,7 @@ namespace UnityEngine {
 			foreach (var (_c, _m) in _found) {
 				object[] _args = Array.ConvertAll(_m.GetParameters(), _p => _p.DefaultValue);
 				if (_arg != null) {
-					Type _t = _m.GetParameters()[0].ParameterType;
-					try { _args[0] = _t.IsEnum ? Enum.Parse(_t, _arg, true) : Convert.ChangeType(_arg, _t, CultureInfo.InvariantCulture); }
+					try { _args[0] = Parse(_m.GetParameters()[0].ParameterType); }
 					catch (Exception) { continue; }
 				}
 				try { object _r = _m.Invoke(_c, _args); if (_m.ReturnType != typeof(void)) Write("= " + _r); }
@@ -100,7 +101,7 @@ namespace UnityEngine {
 			foreach (var _c in _g.comps) {
 				FieldInfo _f = _c.GetType().GetField(_method);
 				if (_f == null || _arg == null) continue;
-				try { _f.SetValue(_c, _f.FieldType.IsEnum ? Enum.Parse(_f.FieldType, _arg, true) : Convert.ChangeType(_arg, _f.FieldType, CultureInfo.InvariantCulture)); }
+				try { _f.SetValue(_c, Parse(_f.FieldType)); }
 				catch (Exception) { continue; }
 				return true;
 			}
