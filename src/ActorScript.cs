@@ -201,11 +201,14 @@ public class ActorScript : MonoBehaviour
 		{
 			GameData.AddSpeed(false);
 			for(Transform _t = hit.transform; _t; _t = _t.parent)
-				if(_t.GetComponent<ShotJumpScripts>())
+			{
+				ShotJumpScripts _obstacle = _t.GetComponent<ShotJumpScripts>();
+				if(_obstacle)
 				{
-					_t.GetComponent<ShotJumpScripts>().RemoveAllBoxCollider();
+					_obstacle.RemoveAllBoxCollider();
 					break;
 				}
+			}
 		}
 		else if(rollTime <= 0 || _tag != "CollidHead")
 			EndRound();
